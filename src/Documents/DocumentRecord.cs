@@ -15,7 +15,7 @@ namespace Documents
         public int Revision;
         public short Category;
         public short Flags;
-        public int Count;
+        public int DataOffset;
         public int ByteOffset;
         public int ByteLength;
         public int Index;

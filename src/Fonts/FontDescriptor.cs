@@ -11,7 +11,7 @@ namespace Fonts
             this.NameChars = new char[16];
             this.CodeChars = new char[16];
             // Four glyph slots, each null until assigned.
-            this.Glyphs = new GlyphMetrics[4];
+            this.Metrics = new GlyphMetrics[4];
         }
 
         private char[] unit;
@@ -37,7 +37,7 @@ namespace Fonts
         public char[] NameChars;
         public char[] CodeChars;
         public short Weight;
-        public short Style;
+        public short ElementSize;
         public float Scale;
         public float Spacing;
         public short Tier;
@@ -57,7 +57,7 @@ namespace Fonts
             }
         }
 
-        public GlyphMetrics[] Glyphs;
+        public GlyphMetrics[] Metrics;
         private string name;
         public string Name
         {

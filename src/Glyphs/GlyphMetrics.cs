@@ -49,12 +49,12 @@ namespace Glyphs
             }
         }
         public char[] Outline;
-        public float Width;
+        public float Origin;
         public float Height;
         public int Codepoint;
         public int Baseline;
         public int Advance;
-        public short Style;
+        public short Format;
         public short Flags;
     }
 }

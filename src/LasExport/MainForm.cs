@@ -196,7 +196,7 @@ namespace LasExport
             try
             {
                 DataFile.Io.DataFile2 dataFile = new DataFile.Io.DataFile2();
-                dataFile.OpenVerified( sourceFilePath, "rt" );
+                dataFile.OpenVerified( sourceFilePath, Licensing.ModuleLoader.DecryptString(0) );
 
                 variablesGrid.Rows.Clear();
                 for (int i = 0; i < dataFile.Variables.Count(); i++)
@@ -214,11 +214,11 @@ namespace LasExport
                         variablesGrid.Rows[rowIndex].Cells[4].Value = dataFile.Variables[i].Kerning;
                         // Advance is used as the sample count per column.
                         variablesGrid.Rows[rowIndex].Cells[5].Value = dataFile.Variables[i].Advance;
-                        variablesGrid.Rows[rowIndex].Cells[6].Value = dataFile.Variables[i].Axes[0].Origin;
+                        variablesGrid.Rows[rowIndex].Cells[6].Value = dataFile.Variables[i].Metrics[0].Origin;
                         // Last depth = origin + increment × (samples − 1). For example, origin
                         // 100, increment 0.5 and 5 samples give 102.
-                        variablesGrid.Rows[rowIndex].Cells[7].Value = dataFile.Variables[i].Axes[0].Origin + dataFile.Variables[i].Axes[0].Increment * (dataFile.Variables[i].Advance - 1);
-                        variablesGrid.Rows[rowIndex].Cells[8].Value = dataFile.Variables[i].Axes[0].Increment;
+                        variablesGrid.Rows[rowIndex].Cells[7].Value = dataFile.Variables[i].Metrics[0].Origin + dataFile.Variables[i].Metrics[0].Height * (dataFile.Variables[i].Advance - 1);
+                        variablesGrid.Rows[rowIndex].Cells[8].Value = dataFile.Variables[i].Metrics[0].Height;
                         rowIndex++;
                     }
                 }
@@ -246,7 +246,7 @@ namespace LasExport
 			PresetPicker.PresetPickerForm picker = new PresetPicker.PresetPickerForm();
 			picker.ShowDialog( );
 
-			if (picker.Accepted)
+			if (!picker.Accepted)
 				picker.Close();
 			else
 			{
@@ -433,7 +433,7 @@ namespace LasExport
 							
 				                    statusLabel.Text = @"Generando Gastillo: " + name;
 				                    statusLabel.Refresh();
-								    WriteMultiDimensionalVariable(outputPath, @".rt" , separator, sourceFilePath, name, unit, dimensions, size, start, step);
+								    WriteMultiDimensionalVariable(outputPath, @".csv" , separator, sourceFilePath, name, unit, dimensions, size, start, step);
 							    }
 					    }
 						
@@ -586,7 +586,6 @@ namespace LasExport
 
 				// Creación de Gastillos en formato ".rt" y Traslado de datos a Archivo
 		        MainPanel.Cursor = Cursors.Default;
-				// The multi-column files are written with ".rt" passed as their separator.
 				if (System.Windows.Forms.MessageBox.Show( @"/ / / DATOS GENERADOS CON ÉXITO / / /" +  Environment.NewLine + @"* * * * * * * * * * * * * * * * * * * * * * * *" +  Environment.NewLine + @"¿Quieres generar un paquete de Gastillos en formato "".rt""?" +  Environment.NewLine + @"xx LOS DATOS SE ARMARÁN EN PAQUETES DE GASTILLOS DISTINTOS PARA CADA MARCO xx", @"information", System.Windows.Forms.MessageBoxButtons.YesNo) == DialogResult.No)
 					System.Windows.Forms.MessageBox.Show(@"OK");
 				else
@@ -609,7 +608,7 @@ namespace LasExport
 						
 					            statusLabel.Text = @"Generando Gastillo: " + name;
 					            statusLabel.Refresh();
-							    WriteMultiDimensionalVariable(outputPath, @".SPT", @".rt", sourceFilePath, name, unit, dimensions, size, start, step);
+							    WriteMultiDimensionalVariable(outputPath, @".SPT", separator, sourceFilePath, name, unit, dimensions, size, start, step);
 						    }
 				    }
 				
@@ -765,7 +764,7 @@ namespace LasExport
         private void WriteMultiDimensionalVariable(String outputPath, String extension, String separator, String sourcePath, String name, String unit, int dimensions, int size, float start, float step)
         {
             DataFile.Io.DataFile2 dataFile = new DataFile.Io.DataFile2();
-			dataFile.OpenVerified(sourcePath, "rt");
+			dataFile.OpenVerified(sourcePath, Licensing.ModuleLoader.DecryptString(0));
 			
 			// The buffer holds dimensions × size floats, the whole curve.
 			float[] values = new float[dimensions * size];
@@ -811,7 +810,7 @@ namespace LasExport
 		{
 			// Obtiene un rt de valores desde uno en binario.
 			DataFile.Io.DataFile2 dataFile = new DataFile.Io.DataFile2();
-			dataFile.OpenVerified(filePath, "RT");
+			dataFile.OpenVerified(filePath, Licensing.ModuleLoader.DecryptString(0));
 			
 			float[] values = new float[dimensions * size];
 			dataFile.ReadSingles(name, 1, size, ref values, ref size);

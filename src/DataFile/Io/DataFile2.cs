@@ -191,7 +191,7 @@ namespace DataFile.Io    {
           Variables[i].Scale =reader.ReadSingle ( );
           Variables[i].Spacing =reader.ReadSingle ( );
           Variables[i].Tier =reader.ReadInt16 ( );
-          Variables[i].SetKind(reader.ReadInt16( ));
+          Variables[i].Kind = reader.ReadInt16( );
 				for ( int j=0;j<Variables[i].Kind;j++)
 				{
 				Variables[i].Metrics[j]=new Glyphs.GlyphMetrics();
@@ -400,8 +400,8 @@ namespace DataFile.Io    {
 			Variables[number-1].Scale=-9999;
 			Variables[number-1].Spacing =9999;
 			Variables[number-1].Tier=0;
-			Variables[number-1].SetKind(1);
-			if (levels>1) Variables[number-1].SetKind(2);
+			Variables[number-1].Kind = 1;
+			if (levels>1) Variables[number-1].Kind = 2;
 			Variables[number-1].Metrics[0]=new  Glyphs.GlyphMetrics();
 			Variables[number-1].Metrics[0].Name= Licensing.ModuleLoader.DecryptString(10082).ToCharArray(0, 8);
 			Variables[number-1].Metrics[0].Unit= Licensing.ModuleLoader.DecryptString(10124).ToCharArray(0, 8);
