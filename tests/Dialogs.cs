@@ -70,6 +70,20 @@ namespace LasExport.Tests
 			};
 		}
 
+		/// <summary>Picks the separator in the export's picker and accepts it.</summary>
+		public static Action<Form> Pick(string separator)
+		{
+			return f =>
+			{
+				PresetPicker.PresetPickerForm picker = (PresetPicker.PresetPickerForm)f;
+				ComboBox presets = picker.Controls.OfType<ComboBox>().Single();
+				for (presets.SelectedIndex = 0; picker.SelectedValue != separator; presets.SelectedIndex++) { }
+				picker.AcceptButton.PerformClick();
+			};
+		}
+
+		public static readonly Action<Form> Cancel = f => f.CancelButton.PerformClick();
+
 		public static object Field(object target, string name)
 		{
 			return target.GetType().GetField(name, Any).GetValue(target);
