@@ -38,7 +38,8 @@ namespace LasExport.Tests
 				Assert.Equal(new object[] { 102f, 14f }, Row(grid, 4));
 				Panel panel = (Panel)Dialogs.Field(chart, "chartPanel");
 				Assert.True(panel.Visible);
-				panel.Refresh();
+				for (int wait = 0; wait < 10; wait++, System.Threading.Thread.Sleep(50))
+					Application.DoEvents();
 				Bitmap shot = new Bitmap(panel.Width, panel.Height);
 				Graphics.FromImage(shot).CopyFromScreen(panel.PointToScreen(Point.Empty), Point.Empty, panel.Size);
 				Assert.Contains(Enumerable.Range(0, shot.Width * shot.Height).Select(i => shot.GetPixel(i % shot.Width, i / shot.Width)), c => c.B == 255 && c.R == 0 && c.G == 0);

@@ -266,6 +266,7 @@ namespace ChartViewer
 			graphics.DrawRectangle(pen, topLeft.X - 1f, topLeft.Y - 1f, 2f, 2f);
 			graphics.DrawRectangle(pen, topRight.X - 1f, topRight.Y - 1f, 2f, 2f);
 			graphics.DrawRectangle(pen, bottomLeft.X - 1f, bottomLeft.Y - 1f, 2f, 2f);
+			graphics.Dispose();
 		}
 
 		/// <summary>
