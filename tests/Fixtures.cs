@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using DataFile.Io;
 
 namespace LasExport.Tests
@@ -77,28 +78,31 @@ namespace LasExport.Tests
 		{
 			DataFile2 file = new DataFile2();
 			file.NewFile(path);
-			List<int> numbers = tables.Select(t => file.AllocateEntry(t.Key, t.Value.Length, 0)).ToList();
-			foreach (int number in numbers)
+			var entries = tables.Select(t => new { Data = t.Value, Number = file.AllocateEntry(t.Key, t.Value.Length, 0) }).ToList();
+			foreach (var entry in entries)
 			{
-				file.Entries[number - 1].Category = 2;
-				file.WriteEntry(number);
+				file.Entries[entry.Number - 1].Category = 2;
+				file.WriteEntry(entry.Number);
 			}
-			int[] offsets = numbers.Select(n => file.Entries[n - 1].DataOffset).ToArray();
+			var placed = entries.Select(e => new { e.Data, Offset = file.Entries[e.Number - 1].DataOffset }).ToList();
 			file.SaveAndClose();
 			using (FileStream stream = new FileStream(path, FileMode.Open))
-				for (int i = 0; i < offsets.Length; i++)
+				foreach (var entry in placed)
 				{
-					stream.Position = offsets[i];
-					stream.Write(tables.Values.ElementAt(i), 0, tables.Values.ElementAt(i).Length);
+					stream.Position = entry.Offset;
+					stream.Write(entry.Data, 0, entry.Data.Length);
 				}
 		}
 
-		/// <summary>Starts MainForm behind its expiry notice and opens the file through its open button.</summary>
-		public static MainForm Open(string path)
+		/// <summary>
+		/// Starts MainForm behind its expiry notice and opens the file through its open button,
+		/// answering any further dialogs the load shows with the given answers.
+		/// </summary>
+		public static MainForm Open(string path, params Action<Form>[] then)
 		{
 			MainForm form = null;
 			Dialogs.Run(() => { form = new MainForm("LasExport"); form.Show(); }, Dialogs.Ok);
-			Dialogs.Run(() => Dialogs.Click(form, "OpenButton_Click"), Dialogs.File(path));
+			Dialogs.Run(() => Dialogs.Click(form, "OpenButton_Click"), new[] { Dialogs.File(path) }.Concat(then).ToArray());
 			return form;
 		}
 	}

@@ -41,9 +41,7 @@ namespace LasExport.Tests
 		{
 			string path = Path.Combine(Fixtures.Folder(), "texto.rt");
 			File.WriteAllText(path, "hola");
-			MainForm form = null;
-			Dialogs.Run(() => { form = new MainForm("LasExport"); form.Show(); }, Dialogs.Ok);
-			Dialogs.Run(() => Dialogs.Click(form, "OpenButton_Click"), Dialogs.File(path), Dialogs.Ok);
+			MainForm form = Fixtures.Open(path, Dialogs.Ok);
 			Assert.StartsWith("Problemas detectados.", Assert.Single(Dialogs.Messages));
 			Assert.Empty(Grid(form).Rows);
 			Assert.False(Enabled(form));
