@@ -83,11 +83,12 @@ namespace LasExport.Tests
 			Assert.Equal("GR             .API            : Standard Curve. GR", line("GR "));
 			Assert.Equal("DT             .us/ft          : Standard Curve. DT", line("DT "));
 			Assert.DoesNotContain(lines, l => l.StartsWith("IMG"));
-			string[] data = lines.SkipWhile(l => l != "~A").Skip(2).ToArray();
-			Assert.Equal(8, data.Length);
-			Assert.Equal("100,00         10,00          -9999,00       ", data[0]);
-			Assert.Equal("101,00         12,00          20,00          ", data[2]);
-			Assert.Equal("103,50         -9999,00       25,00          ", data[7]);
+			var data = new WIS2ASCII.Las20IO(Path.Combine(folder, "pozo.las"), WIS2ASCII.OpenMode.Open).CurveDataDic;
+			Assert.Equal(new[] { "DEPT", "GR", "DT" }, data.Keys);
+			Assert.Equal(8, data["DEPT"].Count);
+			Assert.Equal(new[] { 100f, 10f, -9999f }, data.Values.Select(c => c[0]));
+			Assert.Equal(new[] { 101f, 12f, 20f }, data.Values.Select(c => c[2]));
+			Assert.Equal(new[] { 103.5f, -9999f, 25f }, data.Values.Select(c => c[7]));
 			form.Dispose();
 		}
 

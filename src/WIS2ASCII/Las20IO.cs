@@ -283,7 +283,7 @@ namespace WIS2ASCII
             }
 
 
-            sw.WriteLine(Log_ASCII.DataHeader);
+            sw.Write(Log_ASCII.DataHeader + " ");
             StringBuilder sb = new StringBuilder();
             sb.Append("Depth".PadRight(15,' '));
             for (int i = 0; i < Log_ASCII.CurveData.Count; i++)
