@@ -103,6 +103,25 @@ namespace LasExport.Tests
 		}
 
 		[Fact]
+		public void NamesAndUnitsBeyondAsciiKeepTheDirectoryAndCurveHeadersInPlace()
+		{
+			string path = Path.Combine(Fixtures.Folder(), "acentos.rt");
+			DataFile2 file = new DataFile2();
+			file.NewFile(path);
+			Fixtures.AddCurve(file, "AÑO", "°C", 0, 1, 2, 1, 2, 3, 4);
+			Fixtures.AddCurve(file, "GR", "API", 0, 1, 1, 5, 6);
+			file.SaveAndClose();
+			file = Reopen(path);
+			// Names and units come back as the system's encoding gives them.
+			string name = Encoding.Default.GetString(Encoding.Default.GetBytes("AÑO"));
+			Assert.Equal(new[] { 1, 2 }, new[] { file.FindEntry(name), file.FindEntry("GR") });
+			Assert.Equal(Encoding.Default.GetString(Encoding.Default.GetBytes("°C")), new string(file.Variables[0].Unit).Trim());
+			Assert.Equal(new float[] { 1, 2, 3, 4 }, Read(file, name, 2, 2));
+			Assert.Equal(new float[] { 5, 6 }, Read(file, "GR", 2));
+			file.SaveAndClose();
+		}
+
+		[Fact]
 		public void TextAttributesReadBackAndBadCountsAndLengthsAreRefused()
 		{
 			string path = Fixtures.CurveFile(Fixtures.Folder());
@@ -112,6 +131,9 @@ namespace LasExport.Tests
 			Assert.Equal(5, file.ReadBlobAttribute("equipo", out data, out length));
 			Assert.Equal("Sonda 7", Encoding.Default.GetString(data, 0, length));
 			Assert.Equal(0, file.ReadBlobAttribute("GR", out data, out length));
+			Assert.Equal(5, file.ReadBlobByIndex(4, out data, out length));
+			Assert.Equal("Sonda 7", Encoding.Default.GetString(data, 0, length));
+			Assert.Equal(0, file.ReadBlobByIndex(0, out data, out length));
 			int offset = file.Entries[4].DataOffset;
 			file.SaveAndClose();
 

@@ -163,7 +163,7 @@ namespace DataFile.Io    {
 		{
     BinaryWriter writer= new BinaryWriter(fileStream);
             writer.BaseStream.Position = Header.DirectoryOffset + (number - 1) * EntrySize;
-			writer.Write(Entries[number-1].KeyChars);
+			writer.Write(System.Text.Encoding.Default.GetBytes(Entries[number-1].KeyChars), 0, 16);
 			writer.Write(Entries[number-1].Revision);
 			writer.Write(Entries[number-1].Category );
 			writer.Write(Entries[number-1].Flags  );
@@ -219,9 +219,9 @@ namespace DataFile.Io    {
 		{
             BinaryWriter writer = new BinaryWriter(fileStream);
             writer.BaseStream.Position=Entries[number-1].DataOffset;
-		writer.Write(Variables[number - 1].Unit );
-		writer.Write(Variables[number - 1].NameChars );
-		writer.Write(Variables[number - 1].CodeChars );
+		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number - 1].Unit), 0, 8);
+		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number - 1].NameChars), 0, 16);
+		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number - 1].CodeChars), 0, 16);
 		writer.Write(Variables[number - 1].Weight );
 		writer.Write(Variables[number - 1].ElementSize );
 		writer.Write(Variables[number - 1].Scale );
@@ -231,9 +231,9 @@ namespace DataFile.Io    {
 		
 				for ( int j=0;j< Variables[number-1].Kind;j++)
 				{
-		writer.Write(Variables[number-1].Metrics[j].Name);
-		writer.Write(Variables[number-1].Metrics[j].Unit);
-		writer.Write(Variables[number-1].Metrics[j].Outline);
+		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number-1].Metrics[j].Name), 0, 8);
+		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number-1].Metrics[j].Unit), 0, 8);
+		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number-1].Metrics[j].Outline), 0, 16);
 		writer.Write(Variables[number-1].Metrics[j].Origin );
 		writer.Write(Variables[number-1].Metrics[j].Height);
 		writer.Write(Variables[number-1].Metrics[j].Codepoint  );
@@ -370,7 +370,7 @@ namespace DataFile.Io    {
 			if (number==0)
 			{
 				if (Header.OffsetX ==Header.Height)
-					return Header.OffsetX + 1;
+					return 0;
 				Header.OffsetX++;
 				number=Header.OffsetX  ;
 				Entries[number-1]=new Documents.DocumentRecord();
@@ -533,7 +533,7 @@ namespace DataFile.Io    {
 			int  number = index + 1;
 			if (number<=0 || number>Header.OffsetX)
 				return 0;
-			if (number!=0 && Entries[number-1].Revision==0 & Entries[number-1].Category !=3 & Entries[number-1].Category !=2 & Entries[number-1].Category !=3)
+			if (number!=0 && Entries[number-1].Revision==0 & Entries[number-1].Category ==3)
 			{
                 BinaryReader reader = new BinaryReader(fileStream);
                 reader.BaseStream.Position=Entries[number-1].DataOffset;
@@ -835,7 +835,7 @@ namespace DataFile.Io    {
 				else return 0;
 			}
 			if (Header.OffsetX==Header.Height) 
-				return Header.OffsetX+1;
+				return 0;
 			Header.OffsetX++;
 			number=Header.OffsetX;
 			Entries[number-1]=new Documents.DocumentRecord();
