@@ -267,6 +267,7 @@ namespace ChartViewer
 			graphics.DrawRectangle(pen, topRight.X - 1f, topRight.Y - 1f, 2f, 2f);
 			graphics.DrawRectangle(pen, bottomLeft.X - 1f, bottomLeft.Y - 1f, 2f, 2f);
 			graphics.Dispose();
+			pen.Dispose();
 		}
 
 		/// <summary>

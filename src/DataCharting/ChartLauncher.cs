@@ -38,6 +38,7 @@ namespace DataCharting
 			}
 			DataChartForm chartForm = new DataChartForm(rows, cbFile, startY, deltaY, statusLabel);
 			chartForm.ShowDialog();
+			chartForm.Dispose();
 			// Runs only after the modal dialog closes, so the file stays open while the form is
 			// shown.
 			dataFile.SaveAndClose();
