@@ -12,9 +12,9 @@ namespace LasExport.Tests
 			string path = Path.Combine(Fixtures.Folder(), "pozo.las");
 			File.WriteAllLines(path, new[]
 			{
-				"~VERSION INFORMATION", " VERS.   2.0 : CWLS", "~WELL INFORMATION", " STRT.M  100,5 : inicio",
-				"~CURVE INFORMATION", " DEPT.M     : profundidad", " GR.API     : gamma", "", " RAW        : sin unidad",
-				"~A", "100,5  10,25  7", "", "101  11  -8", "101,5  12",
+				"~VERSION INFORMATION", " VERS.   2.0 : CWLS", "~WELL INFORMATION", " STRT.M  100.5 : inicio",
+				"~CURVE INFORMATION", " DEPT.M     : profundidad", "# GR en API", " GR.API     : gamma", "", " RAW        : sin unidad",
+				"~A", "100.5  10.25  7", "", "101  11  -8", "101.5  12",
 			});
 			Las20IO las = new Las20IO(path, OpenMode.Open);
 			Assert.Equal(new[] { "DEPT", "GR", "RAW" }, las.CurveDataDic.Keys);

@@ -51,5 +51,21 @@ namespace LasExport.Tests
 			Assert.False(table.Visible);
 			form.Dispose();
 		}
+
+		[Fact]
+		public void SaveDoesNothingWhenThePageListsNothing()
+		{
+			string folder = Fixtures.Folder(), path = Path.Combine(folder, "curvas.rt");
+			DataFile2 file = new DataFile2();
+			file.NewFile(path);
+			Fixtures.AddCurve(file, "GR", "API", 0, 1, 1, 1, 2);
+			file.SaveAndClose();
+			ResultTable table = new ResultTable(path);
+			Dialogs.Run(() => Dialogs.Click(table, "saveButton_Click"));
+			((TabControl)Dialogs.Field(table, "tabControl")).SelectedIndex = 1;
+			Dialogs.Run(() => Dialogs.Click(table, "saveButton_Click"));
+			Assert.Equal(new[] { "curvas.rt" }, Directory.GetFiles(folder).Select(Path.GetFileName));
+			table.Dispose();
+		}
 	}
 }

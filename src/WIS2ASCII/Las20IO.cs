@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.IO;
@@ -127,10 +128,10 @@ namespace WIS2ASCII
 
             int curveindex = 0;
 
-            while (true)
+            while (!sr.EndOfStream)
             {
                 templine = sr.ReadLine();
-                if (templine.Trim() == "") continue;
+                if (templine.Trim() == "" || templine.Trim().StartsWith("#")) continue;
                 if (templine.Trim().Substring(0, 1).Equals("~"))
                 {
                     break;
@@ -164,8 +165,8 @@ namespace WIS2ASCII
                     for (int i = 0; i < temp.Length; i++)
                     {
                         // The i-th token goes to the i-th curve in dictionary enumeration order.
-                        // float.Parse follows the current culture's number format.
-                        CurveDataDic.ElementAt(i).Value.Add(float.Parse(temp[i]));
+                        // LAS numbers use a decimal point, whatever the current culture.
+                        CurveDataDic.ElementAt(i).Value.Add(float.Parse(temp[i], CultureInfo.InvariantCulture));
                     }
                 }
             }
@@ -258,24 +259,25 @@ namespace WIS2ASCII
             //write WellInfomation
             sw.WriteLine(WellInfo.HeaderText);
             // "####0.0#" keeps one or two decimals, so 12.5 gives "12.5" and 3 gives "3.0".
-            sw.WriteLine(("STRT." + WellInfo.WellName).PadRight(15, ' ') + WellInfo.StartDepth.ToString("####0.0#").PadRight(15, ' ') + ("Top depth of log interval"));
-            sw.WriteLine(("STOP." + WellInfo.WellName).PadRight(15, ' ') + WellInfo.StopDepth.ToString("####0.0#").PadRight(15, ' ') + ("Bottom depth of log interval"));
-            sw.WriteLine(("STEP." + WellInfo.WellName).PadRight(15, ' ') + WellInfo.Step.ToString("####0.0#").PadRight(15, ' ') + ("Depth step interval"));
-            sw.WriteLine(("NULL.").PadRight(15, ' ') + WellInfo.NullValue.ToString("####0.0#").PadRight(15, ' ') + ("No Value"));
-            sw.WriteLine(("UWI.").PadRight(15, ' ') + WellInfo.Company.PadRight(15, ' ') + ("Unique Well Identifier"));
-            sw.WriteLine(("FLD.").PadRight(15, ' ') + WellInfo.Field.PadRight(15, ' ') + ("Field"));
-            sw.WriteLine(("LOGD.").PadRight(15, ' ') + WellInfo.Date.ToString("yyyy-MM-dd").PadRight(15, ' ') + ("Date of Log"));
-            sw.WriteLine(("APD.").PadRight(15, ' ') + WellInfo.WellCellar_SeaLevel.ToString("####0.0#").PadRight(15, ' ') + ("Above Permanent Datum"));
-            sw.WriteLine(("EKB.").PadRight(15, ' ') + WellInfo.DepthLevel.ToString("####0.0#").PadRight(15, ' ') + ("Elevation of Kelly Bushing"));
-            sw.WriteLine(("LATI.").PadRight(15, ' ') + WellInfo.Location.PadRight(15, ' ') + ("Location"));
-            sw.WriteLine(("LONG.").PadRight(15, ' ') + WellInfo.Province.PadRight(15, ' ') + ("Location"));
-            sw.WriteLine(("SRVC.").PadRight(15, ' ') + WellInfo.ServiceCompany.PadRight(15, ' ') + ("Other Services"));
-            sw.WriteLine(("WELL.").PadRight(15, ' ') + WellInfo.UniqueWellId.PadRight(15, ' ') + ("Well"));
-            sw.WriteLine(("FAIL.").PadRight(15, ' ') + WellInfo.DepthTheStandard.ToString().PadRight(15, ' ') + ("Unavaliable"));
+            sw.WriteLine(("STRT.").PadRight(15, ' ') + WellInfo.StartDepth.ToString("####0.0#", CultureInfo.InvariantCulture).PadRight(15, ' ') + (": Top depth of log interval"));
+            sw.WriteLine(("STOP.").PadRight(15, ' ') + WellInfo.StopDepth.ToString("####0.0#", CultureInfo.InvariantCulture).PadRight(15, ' ') + (": Bottom depth of log interval"));
+            sw.WriteLine(("STEP.").PadRight(15, ' ') + WellInfo.Step.ToString("####0.0#", CultureInfo.InvariantCulture).PadRight(15, ' ') + (": Depth step interval"));
+            sw.WriteLine(("NULL.").PadRight(15, ' ') + WellInfo.NullValue.ToString("####0.0#", CultureInfo.InvariantCulture).PadRight(15, ' ') + (": No Value"));
+            sw.WriteLine(("COMP.").PadRight(15, ' ') + WellInfo.Company.PadRight(15, ' ') + (": Company"));
+            sw.WriteLine(("UWI.").PadRight(15, ' ') + WellInfo.UniqueWellId.PadRight(15, ' ') + (": Unique Well Identifier"));
+            sw.WriteLine(("FLD.").PadRight(15, ' ') + WellInfo.Field.PadRight(15, ' ') + (": Field"));
+            sw.WriteLine(("LOGD.").PadRight(15, ' ') + WellInfo.Date.ToString("yyyy-MM-dd").PadRight(15, ' ') + (": Date of Log"));
+            sw.WriteLine(("APD.").PadRight(15, ' ') + WellInfo.WellCellar_SeaLevel.ToString("####0.0#", CultureInfo.InvariantCulture).PadRight(15, ' ') + (": Above Permanent Datum"));
+            sw.WriteLine(("EKB.").PadRight(15, ' ') + WellInfo.DepthLevel.ToString("####0.0#", CultureInfo.InvariantCulture).PadRight(15, ' ') + (": Elevation of Kelly Bushing"));
+            sw.WriteLine(("LATI.").PadRight(15, ' ') + WellInfo.Location.PadRight(15, ' ') + (": Location"));
+            sw.WriteLine(("LONG.").PadRight(15, ' ') + WellInfo.Province.PadRight(15, ' ') + (": Location"));
+            sw.WriteLine(("SRVC.").PadRight(15, ' ') + WellInfo.ServiceCompany.PadRight(15, ' ') + (": Other Services"));
+            sw.WriteLine(("WELL.").PadRight(15, ' ') + WellInfo.WellName.PadRight(15, ' ') + (": Well"));
+            sw.WriteLine(("FAIL.").PadRight(15, ' ') + WellInfo.DepthTheStandard.ToString().PadRight(15, ' ') + (": Unavaliable"));
 
             sw.WriteLine(CurveInfo.OtherInformation);
 
-            sw.WriteLine(("DEPT.").PadRight(15, ' ') + ("Normalized Log Depth") + WellInfo.WellName.PadRight(15, ' ') +("Standard Depth"));
+            sw.WriteLine(("DEPT.").PadRight(31, ' ') + (": Normalized Log Depth. Standard Depth"));
             for (int i = 0; i < CurveInfo.Parameters.Count; i++)
             {
                 sw.WriteLine(CurveInfo.Parameters.ElementAt(i).Key.PadRight(15, ' ') + "." + CurveInfo.Parameters.ElementAt(i).Value.PadRight(15, ' ')
@@ -297,10 +299,10 @@ namespace WIS2ASCII
             {
                 // Depth is derived, not stored. With start 1000 and step 0.125, row 8 gives
                 // 1001.00.
-                sw.Write((WellInfo.StartDepth + i * WellInfo.Step).ToString("####0.00").PadRight(15, ' '));
+                sw.Write((WellInfo.StartDepth + i * WellInfo.Step).ToString("####0.00", CultureInfo.InvariantCulture).PadRight(15, ' '));
                 for (int j = 0; j < Log_ASCII.CurveData.Count; j++)
                 {
-                    sw.Write(Log_ASCII.CurveData.ElementAt(j).Value[i].ToString("#######0.00").PadRight(15, ' '));
+                    sw.Write(Log_ASCII.CurveData.ElementAt(j).Value[i].ToString("#######0.00", CultureInfo.InvariantCulture).PadRight(15, ' '));
                 }
                 sw.Write(Environment.NewLine);
             }

@@ -298,6 +298,8 @@ namespace WIS2ASCII
 
         private void SaveBlob()
         {
+            if (blobComboBox.SelectedItem == null)
+                return;
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.Filter = ModuleLoader.DecryptString(8236);
             // Suggests a default name in the folder of the opened file, made from the selected
@@ -311,6 +313,8 @@ namespace WIS2ASCII
         }
         private void SaveTable()
         {
+            if (tableComboBox.SelectedItem == null)
+                return;
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.Filter = ModuleLoader.DecryptString(8284);
             dialog.FilterIndex = 0;
