@@ -29,6 +29,10 @@ namespace LasExport.Tests
 		[Fact]
 		public void DoubleClickingACurveShowsItsValuesAndChart()
 		{
+			MainForm empty = null;
+			Dialogs.Run(() => empty = new MainForm("LasExport"), Dialogs.Ok);
+			Dialogs.Run(() => Dialogs.Click(empty, "VariablesGrid_DoubleClick"));
+			empty.Dispose();
 			MainForm form = Fixtures.Open(Fixtures.CurveFile(Fixtures.Folder()));
 			DoubleClick(form, 0, chart =>
 			{

@@ -12,6 +12,11 @@ namespace LasExport.Tests
 		static void Export(MainForm form, int format, params Action<Form>[] answers)
 		{
 			Dialogs.Click(form, "SelectAllButton_Click");
+			ExportChecked(form, format, answers);
+		}
+
+		static void ExportChecked(MainForm form, int format, params Action<Form>[] answers)
+		{
 			((ComboBox)Dialogs.Field(form, "formatComboBox")).SelectedIndex = format;
 			Dialogs.Run(() => Dialogs.Click(form, "ExportButton_Click"), answers);
 		}
@@ -92,6 +97,19 @@ namespace LasExport.Tests
 			Assert.Equal(new[] { 100f, 10f, -9999f }, data.Values.Select(c => c[0]));
 			Assert.Equal(new[] { 101f, 12f, 20f }, data.Values.Select(c => c[2]));
 			Assert.Equal(new[] { 103.5f, -9999f, 25f }, data.Values.Select(c => c[7]));
+			form.Dispose();
+		}
+
+		[Fact]
+		public void WithOnlyAMultiColumnCurveCheckedSurferWritesItsOwnFileAndLasNothing()
+		{
+			string folder = Fixtures.Folder();
+			MainForm form = Fixtures.Open(Fixtures.CurveFile(folder));
+			((DataGridView)Dialogs.Field(form, "variablesGrid")).Rows[2].Cells[0].Value = true;
+			Dialogs.Call(form, "UpdateSelectedCount");
+			ExportChecked(form, 1, Dialogs.File(), Dialogs.Yes, Dialogs.Ok);
+			ExportChecked(form, 2, Dialogs.File());
+			Assert.Equal(new[] { "pozo.rt", "pozo_IMG.SPT" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
 			form.Dispose();
 		}
 

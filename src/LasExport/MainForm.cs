@@ -193,9 +193,9 @@ namespace LasExport
             MainPanel.Refresh();
 
             int rowIndex = 0;
+            DataFile.Io.DataFile2 dataFile = new DataFile.Io.DataFile2();
             try
             {
-                DataFile.Io.DataFile2 dataFile = new DataFile.Io.DataFile2();
                 dataFile.OpenVerified( sourceFilePath, Licensing.ModuleLoader.DecryptString(0) );
 
                 variablesGrid.Rows.Clear();
@@ -226,7 +226,8 @@ namespace LasExport
             }
             catch (Exception ex)
             {
-                // The wait cursor set above is only reset on the success path.
+                dataFile.CloseFile();
+                MainPanel.Cursor = Cursors.Default;
                 System.Windows.Forms.MessageBox.Show( "Problemas detectados." + Environment.NewLine + ex.ToString() );
                 return false;
             }
@@ -508,14 +509,15 @@ namespace LasExport
 				// Fin de Lectura
         
 				// Surface Exporter
-				String outputPath = string.Empty;
-				// As in the delimited export, the table needs a single common step.
-				if (steps.Average() != steps[0])
+				String outputPath = saveFileDialog1.FileName;
+				// As in the delimited export, the table needs a single common step, and is written
+				// only when a single-column curve is checked.
+				if (steps.Count > 0 && steps.Average() != steps[0])
 				{
 					System.Windows.Forms.MessageBox.Show( @"Hay datos con distinto salto y no se pueden exportar en formato SURFER." );
                     return;
 				}
-				else
+				else if (steps.Count > 0)
 				{
 					float fromDepth = 0;
 					float toDepth = 10000;
@@ -532,7 +534,6 @@ namespace LasExport
 					}
 					
 					// Archivo de Salida
-					outputPath = saveFileDialog1.FileName;
 					StreamWriter writer = new StreamWriter(outputPath, false);
 					
 					// COMIENZA VOLCADO DE DATOS
@@ -681,12 +682,12 @@ namespace LasExport
 				// Fin de Lectura
         
 				// Exportador de datos
-				if (steps.Average() != steps[0])
+				if (steps.Count > 0 && steps.Average() != steps[0])
 				{
 					System.Windows.Forms.MessageBox.Show( @"Hay datos con distinto salto y no se pueden exportar en formato LAS." );
 					return;
 				}
-				else
+				else if (steps.Count > 0)
 				{
 					float fromDepth = 0;
 					float toDepth = 10000;
@@ -843,7 +844,9 @@ namespace LasExport
         private void VariablesGrid_DoubleClick( object sender, EventArgs e )	// doble clic sobre una linea con funcionindad asociada
 		{
 			// Plots the row holding the current cell, with its name, unit, shape and depth axis
-			// taken from the grid.
+			// taken from the grid. With no current cell (no file listed yet) there is nothing to plot.
+			if (variablesGrid.CurrentCell == null)
+				return;
 			int rowIndex = variablesGrid.CurrentCell.RowIndex;
 		    String name = (String)variablesGrid.Rows[rowIndex].Cells[2].Value;
 		    String unit = (String)variablesGrid.Rows[rowIndex].Cells[3].Value;
