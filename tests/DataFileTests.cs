@@ -31,9 +31,9 @@ namespace LasExport.Tests
 		public void AWrittenFileReadsBack()
 		{
 			DataFile2 file = Reopen(Fixtures.CurveFile(Fixtures.Folder()));
-			Assert.Equal(5, file.Header.OffsetX);
+			Assert.Equal(5, file.Header.EntryCount);
 			Assert.Equal(66, file.Header.DirectoryOffset);
-			Assert.Equal(1024, file.Header.OffsetY);
+			Assert.Equal(1024, file.Header.BlockSize);
 			Assert.Equal(new[] { "GR", "DT", "IMG", "NOTAS", "EQUIPO" }, file.Entries.Take(5).Select(e => e.Title));
 			Assert.Equal(new short[] { 1, 1, 1, 3, 3 }, file.Entries.Take(5).Select(e => e.Category));
 			Assert.Equal(2, file.Entries[2].Flags);
@@ -89,9 +89,9 @@ namespace LasExport.Tests
 			Fixtures.AddCurve(file, "DT", "us/ft", 0, 1, 1, 6, 7);
 			int offset = file.Entries[0].DataOffset;
 			Fixtures.AddCurve(file, "gr", "API", 0, 1, 1, 9, 8, 7);
-			Assert.Equal(new[] { 1, 2, offset }, new[] { file.FindEntry("Gr"), file.Header.OffsetX, file.Entries[0].DataOffset });
+			Assert.Equal(new[] { 1, 2, offset }, new[] { file.FindEntry("Gr"), file.Header.EntryCount, file.Entries[0].DataOffset });
 			Fixtures.AddCurve(file, "GR", "API", 0, 1, 1, Enumerable.Range(0, 300).Select(v => (float)v).ToArray());
-			Assert.Equal(new[] { 3, 3, 1 }, new[] { file.FindEntry("gR"), file.Header.OffsetX, file.Entries[0].Revision });
+			Assert.Equal(new[] { 3, 3, 1 }, new[] { file.FindEntry("gR"), file.Header.EntryCount, file.Entries[0].Revision });
 			Assert.True(file.Entries[2].DataOffset > file.Entries[1].DataOffset);
 			file.SaveAndClose();
 			file = Reopen(path);

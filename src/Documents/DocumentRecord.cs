@@ -16,7 +16,7 @@ namespace Documents
         public short Category;
         public short Flags;
         public int DataOffset;
-        public int ByteOffset;
+        public int BlockCount;
         public int ByteLength;
         public int Index;
         public char[] TextBuffer;

@@ -6,20 +6,20 @@ namespace Packets
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PacketBuffer()
         {
-            // Fixed sizes: 10 scratch bytes and 32 name characters. Code filling these arrays must
-            // stay within those lengths.
-            this.ScratchBytes = new byte[10];
+            // Fixed sizes: 10 signature bytes and 32 extra characters. Code filling these arrays
+            // must stay within those lengths.
+            this.Signature = new byte[10];
             this.Extra = new char[32];
         }
 
-        public byte[] ScratchBytes;
+        public byte[] Signature;
         public short Reserved;
-        public short Height;
-        public short OffsetX;
-        public short OffsetY;
+        public short MaxEntries;
+        public short EntryCount;
+        public short BlockSize;
         public int DirectoryOffset;
-        public int Position;
-        public int Checksum;
+        public int DataOffset;
+        public int FileLength;
         public int Version;
         public char[] Extra;
     }

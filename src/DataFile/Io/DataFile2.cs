@@ -65,32 +65,32 @@ namespace DataFile.Io    {
 
 		internal void InitHeader()
 		{
-			Header.ScratchBytes=System.Text.Encoding.Default.GetBytes(Licensing.ModuleLoader.DecryptString(9900).ToCharArray(0, 10));
+			Header.Signature=System.Text.Encoding.Default.GetBytes(Licensing.ModuleLoader.DecryptString(9900).ToCharArray(0, 10));
 			Header.Reserved=0;
-			Header.Height =(short)MaxEntries;
-			Header.OffsetY=(short)BlockSize ;
+			Header.MaxEntries =(short)MaxEntries;
+			Header.BlockSize=(short)BlockSize ;
 			Header.DirectoryOffset=66;
 			int blocks = (MaxEntries * EntrySize +66) / BlockSize +1;
-			Header.Position =blocks* BlockSize; 
-			Header.Checksum=0;
+			Header.DataOffset =blocks* BlockSize; 
+			Header.FileLength=0;
 			Header.Version=0;
-			Header.OffsetX=0;
+			Header.EntryCount=0;
 			Header.Extra=null;
 		}
 
 		internal void ReadHeader()
 		{
             BinaryReader reader = new BinaryReader(fileStream);
-			Header.ScratchBytes=reader.ReadBytes( 10);
+			Header.Signature=reader.ReadBytes( 10);
 			Header.Reserved=reader.ReadInt16( );
-			Header.Height =reader.ReadInt16( );
-			Header.OffsetX =reader.ReadInt16( );
-			Header.OffsetY=reader.ReadInt16( );
+			Header.MaxEntries =reader.ReadInt16( );
+			Header.EntryCount =reader.ReadInt16( );
+			Header.BlockSize=reader.ReadInt16( );
 			Header.DirectoryOffset=reader.ReadInt32( );
-			Header.Position =reader.ReadInt32( );
-			Header.Checksum=reader.ReadInt32( );
+			Header.DataOffset =reader.ReadInt32( );
+			Header.FileLength=reader.ReadInt32( );
 			Header.Version=reader.ReadInt32( );
-			if (Header.OffsetX < 0 || Header.OffsetX > Entries.Length)
+			if (Header.EntryCount < 0 || Header.EntryCount > Entries.Length)
 				throw new InvalidDataException();
 		}
 
@@ -103,24 +103,24 @@ namespace DataFile.Io    {
 
 		internal void WriteHeader()
 		{
-			Header.Checksum=66;
-			if (Header.OffsetX!= 0) 
+			Header.FileLength=66;
+			if (Header.EntryCount!= 0) 
 				{
-				Header.Checksum = Entries[Header.OffsetX - 1].DataOffset + Entries[Header.OffsetX - 1].ByteOffset * Header.OffsetY;
-				Header.Checksum = (int)fileStream.Length;
+				Header.FileLength = Entries[Header.EntryCount - 1].DataOffset + Entries[Header.EntryCount - 1].BlockCount * Header.BlockSize;
+				Header.FileLength = (int)fileStream.Length;
 				}
             BinaryWriter writer = new BinaryWriter(fileStream);
             writer.BaseStream.Position=0;
-			writer.Write(Header.ScratchBytes);
+			writer.Write(Header.Signature);
 			writer.Write(Header.Reserved);
-			writer.Write(Header.Height );
-			writer.Write(Header.OffsetX );
-			writer.Write(Header.OffsetY);
+			writer.Write(Header.MaxEntries );
+			writer.Write(Header.EntryCount );
+			writer.Write(Header.BlockSize);
 			writer.Write(Header.DirectoryOffset);
-			writer.Write(Header.Position );
-			writer.Write(Header.Checksum);
+			writer.Write(Header.DataOffset );
+			writer.Write(Header.FileLength);
 			writer.Write(Header.Version);
-			writer.BaseStream.Position= Math.Max(Header.Checksum,34);
+			writer.BaseStream.Position= Math.Max(Header.FileLength,34);
 		writer.Write( (Int32)0);
 			writer.Close();
 		}
@@ -129,7 +129,7 @@ namespace DataFile.Io    {
 		{
             BinaryReader reader = new BinaryReader(fileStream);
 
-			for(int  i=0;i<Header.OffsetX;i++)
+			for(int  i=0;i<Header.EntryCount;i++)
 				{
 				Entries[i] = new Documents.DocumentRecord();
                 reader.BaseStream.Position=Header.DirectoryOffset+ i* EntrySize;
@@ -140,7 +140,7 @@ namespace DataFile.Io    {
           Entries[i].Category =reader.ReadInt16 ( );
           Entries[i].Flags =reader.ReadInt16 ( );
           Entries[i].DataOffset =reader.ReadInt32 ( );
-          Entries[i].ByteOffset= reader.ReadInt32 ( );
+          Entries[i].BlockCount= reader.ReadInt32 ( );
           Entries[i].ByteLength =reader.ReadInt32 ( );
           Entries[i].Index =reader.ReadInt32 ( );
 		  Entries[i].Title = new string(Entries[i].KeyChars).Trim();
@@ -150,7 +150,7 @@ namespace DataFile.Io    {
 		internal int FindEntry(string name)
 		{
 			int  found = 0;
-			for (int i = 0; i < Header.OffsetX; i++)
+			for (int i = 0; i < Header.EntryCount; i++)
 			{
 			    string title = Entries[i].Title.ToString();
 				if (title.Equals(name,StringComparison.OrdinalIgnoreCase) && Entries[i].Revision == 0)
@@ -168,14 +168,14 @@ namespace DataFile.Io    {
 			writer.Write(Entries[number-1].Category );
 			writer.Write(Entries[number-1].Flags  );
 			writer.Write(Entries[number-1].DataOffset );
-			writer.Write(Entries[number-1].ByteOffset );
+			writer.Write(Entries[number-1].BlockCount );
 			writer.Write(Entries[number-1].ByteLength );
 		}
 
 		internal void ReadVariables()
 		{
             BinaryReader reader = new BinaryReader(fileStream);
-			for(int  i=0;i<Header.OffsetX;i++)
+			for(int  i=0;i<Header.EntryCount;i++)
 			if (Entries[i].Revision==0 & Entries[i].Category==1)
 			{ 
 				Variables[i]=new Fonts.FontDescriptor();
@@ -301,7 +301,7 @@ namespace DataFile.Io    {
 						levels*=Variables[number-1].Metrics[k].Codepoint ;
 					}
 				int  stride=Variables[number-1].Metrics[0].Advance /Variables[number-1].ElementSize ;
-				int  offset=(first-1)*levels*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.OffsetY;
+				int  offset=(first-1)*levels*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.BlockSize;
                 BinaryReader reader = new BinaryReader(fileStream);
                 reader.BaseStream.Position=offset;
 				valueCount=levels*count;
@@ -338,7 +338,7 @@ namespace DataFile.Io    {
 						levels*=Variables[number-1].Metrics[k].Codepoint ;
 					}
 				int  stride=Variables[number-1].Metrics[0].Advance /Variables[number-1].ElementSize ;
-				int  offset=(first-1)*levels*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.OffsetY;
+				int  offset=(first-1)*levels*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.BlockSize;
                 BinaryReader reader = new BinaryReader(fileStream);
                 reader.BaseStream.Position=offset;
 				length=CheckedLength(reader, (long)levels*count*Variables[number-1].ElementSize);
@@ -356,8 +356,8 @@ namespace DataFile.Io    {
 			{
 				if (Entries[number-1].Category ==1)
 					{
-					int  blocks = (levels*count*GetTypeSize(type)-1)/Header.OffsetY + 2;
-					if (blocks > Entries[number-1].ByteOffset )
+					int  blocks = (levels*count*GetTypeSize(type)-1)/Header.BlockSize + 2;
+					if (blocks > Entries[number-1].BlockCount )
 						{
 						Entries[number-1].Revision =1;
 						WriteEntry(number);
@@ -369,10 +369,10 @@ namespace DataFile.Io    {
 			}
 			if (number==0)
 			{
-				if (Header.OffsetX ==Header.Height)
+				if (Header.EntryCount ==Header.MaxEntries)
 					return 0;
-				Header.OffsetX++;
-				number=Header.OffsetX  ;
+				Header.EntryCount++;
+				number=Header.EntryCount  ;
 				Entries[number-1]=new Documents.DocumentRecord();
 				Variables[number-1]=new Fonts.FontDescriptor();
 			}
@@ -384,10 +384,10 @@ namespace DataFile.Io    {
 			if (levels >1) Entries[number-1].Flags=2;
 			if (reused==0)
 			{
-				Entries[number-1].ByteOffset= (levels*count*GetTypeSize(type)-1)/Header.OffsetY+  2;
-				Entries[number-1].DataOffset=Header.Position ;
+				Entries[number-1].BlockCount= (levels*count*GetTypeSize(type)-1)/Header.BlockSize+  2;
+				Entries[number-1].DataOffset=Header.DataOffset ;
 				for ( int i=0;i<number-1;i++)
-				Entries[number-1].DataOffset+= Entries[i].ByteOffset *Header.OffsetY;
+				Entries[number-1].DataOffset+= Entries[i].BlockCount *Header.BlockSize;
     		}
 			
 			Entries[number-1].ByteLength =0;
@@ -446,7 +446,7 @@ namespace DataFile.Io    {
 						levels*=Variables[number-1].Metrics[k].Codepoint ;
 					}
 				int  stride=Variables[number-1].Metrics[0].Advance /Variables[number-1].ElementSize ;
-				int  offset=(record-1)*levels*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.OffsetY;
+				int  offset=(record-1)*levels*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.BlockSize;
                 BinaryWriter writer = new BinaryWriter(fileStream);
                 writer.BaseStream.Position = offset;
 				for (int  i = 0; i < end - start; i++) { writer.Write(values[i + start]); }
@@ -463,7 +463,7 @@ namespace DataFile.Io    {
 				return 0;
 			if (number!=0 & Entries[number-1].Revision==0 & Entries[number-1].Category==1)
 			{
-				int  position=offset*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.OffsetY;
+				int  position=offset*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.BlockSize;
                 BinaryWriter writer = new BinaryWriter(fileStream);
                 writer.BaseStream.Position=position;
 				for (int  i = 0; i < count; i++) { writer.Write(values[i]); }
@@ -480,7 +480,7 @@ namespace DataFile.Io    {
 				return 0;
 			if (number!=0 & Entries[number-1].Revision==0 & Entries[number-1].Category==1)
 			{
-				int  position=offset+ Entries[number-1].DataOffset+Header.OffsetY;
+				int  position=offset+ Entries[number-1].DataOffset+Header.BlockSize;
                 BinaryWriter writer = new BinaryWriter(fileStream);
                 writer.BaseStream.Position = position;
 				for (int  i = 0; i < count; i++)  writer.Write(data[i]); 
@@ -531,7 +531,7 @@ namespace DataFile.Io    {
 			length = 0;
 			data = new byte[length];
 			int  number = index + 1;
-			if (number<=0 || number>Header.OffsetX)
+			if (number<=0 || number>Header.EntryCount)
 				return 0;
 			if (number!=0 && Entries[number-1].Revision==0 & Entries[number-1].Category ==3)
 			{
@@ -823,8 +823,8 @@ namespace DataFile.Io    {
 			{
 				if (Entries[number-1].Category ==3)
 					{
-					int blocks = (size+4-1)/Header.OffsetY +1;
-					if (!(blocks> Entries[number-1].ByteOffset ))
+					int blocks = (size+4-1)/Header.BlockSize +1;
+					if (!(blocks> Entries[number-1].BlockCount ))
 					{	
 						reused=number; return number;
 					}
@@ -834,10 +834,10 @@ namespace DataFile.Io    {
 					}
 				else return 0;
 			}
-			if (Header.OffsetX==Header.Height) 
+			if (Header.EntryCount==Header.MaxEntries) 
 				return 0;
-			Header.OffsetX++;
-			number=Header.OffsetX;
+			Header.EntryCount++;
+			number=Header.EntryCount;
 			Entries[number-1]=new Documents.DocumentRecord();
 		    Entries[number-1].KeyChars= (name + Licensing.ModuleLoader.DecryptString(10740)).ToCharArray(0, 16);
 			Entries[number-1].Title = name;
@@ -846,10 +846,10 @@ namespace DataFile.Io    {
 			Entries[number-1].Flags=(short)flags;
 			
 			if(reused == 0) 			{
-				Entries[number-1].ByteOffset=(size+4-1)/Header.OffsetY+  1;
-				Entries[number-1].DataOffset=Header.Position ;
+				Entries[number-1].BlockCount=(size+4-1)/Header.BlockSize+  1;
+				Entries[number-1].DataOffset=Header.DataOffset ;
 				for ( int  i=0;i<number-1;i++)
-				Entries[number-1].DataOffset+= Entries[i].ByteOffset *Header.OffsetY;
+				Entries[number-1].DataOffset+= Entries[i].BlockCount *Header.BlockSize;
 			}
 			Entries[number-1].ByteLength =0;
 			Entries[number-1].Index =0;
