@@ -40,8 +40,8 @@ namespace LasExport.Tests
 			Fonts.FontDescriptor img = file.Variables[2];
 			Assert.Equal("IMG", img.Name);
 			Assert.Equal("mV", new string(img.Unit).Trim());
-			Assert.Equal(2, img.Kind);
-			Assert.Equal(new object[] { 100f, 0.5f, 4, 3 }, new object[] { img.Metrics[0].Origin, img.Metrics[0].Height, img.Metrics[0].Codepoint, img.Metrics[1].Codepoint });
+			Assert.Equal(2, img.AxisCount);
+			Assert.Equal(new object[] { 100f, 0.5f, 4, 3 }, new object[] { img.Axes[0].Origin, img.Axes[0].Increment, img.Axes[0].Count, img.Axes[1].Count });
 			Assert.Null(file.Variables[3]);
 			Assert.Equal(new float[] { 20, 21, 22, 23, 24, 25 }, Read(file, "DT", 6));
 			Assert.Equal(Enumerable.Range(1, 12).Select(v => (float)v), Read(file, "IMG", 4, 3));

@@ -10,8 +10,8 @@ namespace Fonts
             this.unit = new char[8];
             this.NameChars = new char[16];
             this.CodeChars = new char[16];
-            // Four glyph slots, each null until assigned.
-            this.Metrics = new GlyphMetrics[4];
+            // Four axis slots, each null until assigned.
+            this.Axes = new GlyphMetrics[4];
         }
 
         private char[] unit;
@@ -36,28 +36,28 @@ namespace Fonts
         }
         public char[] NameChars;
         public char[] CodeChars;
-        public short Weight;
+        public short DataType;
         public short ElementSize;
         public float Scale;
         public float Spacing;
         public short Tier;
-        private short kind;
-        public short Kind
+        private short axisCount;
+        public short AxisCount
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return this.kind;
+                return this.axisCount;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // Values above 3 fall back to 1; zero and negative values are stored as given.
-                this.kind = value > 3 ? (short)1 : value;
+                this.axisCount = value > 3 ? (short)1 : value;
             }
         }
 
-        public GlyphMetrics[] Metrics;
+        public GlyphMetrics[] Axes;
         private string name;
         public string Name
         {
@@ -73,7 +73,7 @@ namespace Fonts
             }
         }
         public int Ordinal;
-        public int Advance;
-        public int Kerning;
+        public int SampleCount;
+        public int LevelCount;
     }
 }

@@ -50,10 +50,10 @@ namespace Glyphs
         }
         public char[] Outline;
         public float Origin;
-        public float Height;
-        public int Codepoint;
+        public float Increment;
+        public int Count;
         public int Baseline;
-        public int Advance;
+        public int Stride;
         public short Format;
         public short Flags;
     }

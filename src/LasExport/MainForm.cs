@@ -211,14 +211,14 @@ namespace LasExport
                         // Unit is a char array. Only the text up to the first space is kept, which
                         // drops any trailing padding.
                         variablesGrid.Rows[rowIndex].Cells[3].Value = new String(dataFile.Variables[i].Unit).Split(' ').First();
-                        variablesGrid.Rows[rowIndex].Cells[4].Value = dataFile.Variables[i].Kerning;
-                        // Advance is used as the sample count per column.
-                        variablesGrid.Rows[rowIndex].Cells[5].Value = dataFile.Variables[i].Advance;
-                        variablesGrid.Rows[rowIndex].Cells[6].Value = dataFile.Variables[i].Metrics[0].Origin;
+                        variablesGrid.Rows[rowIndex].Cells[4].Value = dataFile.Variables[i].LevelCount;
+                        // SampleCount is the number of samples in each column.
+                        variablesGrid.Rows[rowIndex].Cells[5].Value = dataFile.Variables[i].SampleCount;
+                        variablesGrid.Rows[rowIndex].Cells[6].Value = dataFile.Variables[i].Axes[0].Origin;
                         // Last depth = origin + increment × (samples − 1). For example, origin
                         // 100, increment 0.5 and 5 samples give 102.
-                        variablesGrid.Rows[rowIndex].Cells[7].Value = dataFile.Variables[i].Metrics[0].Origin + dataFile.Variables[i].Metrics[0].Height * (dataFile.Variables[i].Advance - 1);
-                        variablesGrid.Rows[rowIndex].Cells[8].Value = dataFile.Variables[i].Metrics[0].Height;
+                        variablesGrid.Rows[rowIndex].Cells[7].Value = dataFile.Variables[i].Axes[0].Origin + dataFile.Variables[i].Axes[0].Increment * (dataFile.Variables[i].SampleCount - 1);
+                        variablesGrid.Rows[rowIndex].Cells[8].Value = dataFile.Variables[i].Axes[0].Increment;
                         rowIndex++;
                     }
                 }

@@ -186,32 +186,32 @@ namespace DataFile.Io    {
                 reader.BaseStream.Position=Entries[i].DataOffset+8+16;
           Variables[i].CodeChars  = new StreamReader(new MemoryStream(reader.ReadBytes(16)), System.Text.Encoding.Default).ReadToEnd().ToCharArray();
                 reader.BaseStream.Position=Entries[i].DataOffset+8+16+16;
-          Variables[i].Weight =reader.ReadInt16 ( );
+          Variables[i].DataType =reader.ReadInt16 ( );
           Variables[i].ElementSize =reader.ReadInt16 ( );
           Variables[i].Scale =reader.ReadSingle ( );
           Variables[i].Spacing =reader.ReadSingle ( );
           Variables[i].Tier =reader.ReadInt16 ( );
-          Variables[i].Kind = reader.ReadInt16( );
-				for ( int j=0;j<Variables[i].Kind;j++)
+          Variables[i].AxisCount = reader.ReadInt16( );
+				for ( int j=0;j<Variables[i].AxisCount;j++)
 				{
-				Variables[i].Metrics[j]=new Glyphs.GlyphMetrics();
-          Variables[i].Metrics[j].Name  = new StreamReader(new MemoryStream(reader.ReadBytes(8)), System.Text.Encoding.Default).ReadToEnd().ToCharArray();
-          Variables[i].Metrics[j].Unit  = new StreamReader(new MemoryStream(reader.ReadBytes(8)), System.Text.Encoding.Default).ReadToEnd().ToCharArray();
-          Variables[i].Metrics[j].Outline  = new StreamReader(new MemoryStream(reader.ReadBytes(16)), System.Text.Encoding.Default).ReadToEnd().ToCharArray();
-          Variables[i].Metrics[j].Origin =reader.ReadSingle ( );
-          Variables[i].Metrics[j].Height =reader.ReadSingle ( );
-          Variables[i].Metrics[j].Codepoint =reader.ReadInt32 ( );
-          Variables[i].Metrics[j].Baseline =reader.ReadInt32 ( );
-          Variables[i].Metrics[j].Advance =reader.ReadInt32 ( );
-          Variables[i].Metrics[j].Format =reader.ReadInt16 ( );
-          Variables[i].Metrics[j].Flags =reader.ReadInt16 ( );
+				Variables[i].Axes[j]=new Glyphs.GlyphMetrics();
+          Variables[i].Axes[j].Name  = new StreamReader(new MemoryStream(reader.ReadBytes(8)), System.Text.Encoding.Default).ReadToEnd().ToCharArray();
+          Variables[i].Axes[j].Unit  = new StreamReader(new MemoryStream(reader.ReadBytes(8)), System.Text.Encoding.Default).ReadToEnd().ToCharArray();
+          Variables[i].Axes[j].Outline  = new StreamReader(new MemoryStream(reader.ReadBytes(16)), System.Text.Encoding.Default).ReadToEnd().ToCharArray();
+          Variables[i].Axes[j].Origin =reader.ReadSingle ( );
+          Variables[i].Axes[j].Increment =reader.ReadSingle ( );
+          Variables[i].Axes[j].Count =reader.ReadInt32 ( );
+          Variables[i].Axes[j].Baseline =reader.ReadInt32 ( );
+          Variables[i].Axes[j].Stride =reader.ReadInt32 ( );
+          Variables[i].Axes[j].Format =reader.ReadInt16 ( );
+          Variables[i].Axes[j].Flags =reader.ReadInt16 ( );
 				}
 				Variables[i].Name = new string(Entries[i].KeyChars).Replace(Licensing.ModuleLoader.DecryptString(9930), "").Trim();
 				Variables[i].Ordinal=1;
-				Variables[i].Advance=Variables[i].Metrics[0].Codepoint ;
-				Variables[i].Kerning=1;
-				if (Variables[i].Kind >1)
-				Variables[i].Kerning= Variables[i].Metrics[1].Codepoint ;
+				Variables[i].SampleCount=Variables[i].Axes[0].Count ;
+				Variables[i].LevelCount=1;
+				if (Variables[i].AxisCount >1)
+				Variables[i].LevelCount= Variables[i].Axes[1].Count ;
 			}
 		}
 
@@ -222,25 +222,25 @@ namespace DataFile.Io    {
 		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number - 1].Unit), 0, 8);
 		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number - 1].NameChars), 0, 16);
 		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number - 1].CodeChars), 0, 16);
-		writer.Write(Variables[number - 1].Weight );
+		writer.Write(Variables[number - 1].DataType );
 		writer.Write(Variables[number - 1].ElementSize );
 		writer.Write(Variables[number - 1].Scale );
 		writer.Write(Variables[number - 1].Spacing );
 		writer.Write(Variables[number - 1].Tier );
-		writer.Write(Variables[number - 1].Kind);
+		writer.Write(Variables[number - 1].AxisCount);
 		
-				for ( int j=0;j< Variables[number-1].Kind;j++)
+				for ( int j=0;j< Variables[number-1].AxisCount;j++)
 				{
-		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number-1].Metrics[j].Name), 0, 8);
-		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number-1].Metrics[j].Unit), 0, 8);
-		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number-1].Metrics[j].Outline), 0, 16);
-		writer.Write(Variables[number-1].Metrics[j].Origin );
-		writer.Write(Variables[number-1].Metrics[j].Height);
-		writer.Write(Variables[number-1].Metrics[j].Codepoint  );
-		writer.Write(Variables[number-1].Metrics[j].Baseline  );
-		writer.Write(Variables[number-1].Metrics[j].Advance  );
-		writer.Write(Variables[number-1].Metrics[j].Format  );
-		writer.Write(Variables[number-1].Metrics[j].Flags  );
+		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number-1].Axes[j].Name), 0, 8);
+		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number-1].Axes[j].Unit), 0, 8);
+		writer.Write(System.Text.Encoding.Default.GetBytes(Variables[number-1].Axes[j].Outline), 0, 16);
+		writer.Write(Variables[number-1].Axes[j].Origin );
+		writer.Write(Variables[number-1].Axes[j].Increment);
+		writer.Write(Variables[number-1].Axes[j].Count  );
+		writer.Write(Variables[number-1].Axes[j].Baseline  );
+		writer.Write(Variables[number-1].Axes[j].Stride  );
+		writer.Write(Variables[number-1].Axes[j].Format  );
+		writer.Write(Variables[number-1].Axes[j].Flags  );
 				}
 		}
 
@@ -274,14 +274,14 @@ namespace DataFile.Io    {
 			if (Entries[number-1].Revision==0 & Entries[number-1].Category==1)
 			{
 				levelCount=1;
-				if ( Variables[number-1].Kind >1)
+				if ( Variables[number-1].AxisCount >1)
 				{
-					for (int  k=1;k<Variables[number-1].Kind;k++)
-						levelCount=levelCount*Variables[number-1].Metrics[k].Codepoint ;
+					for (int  k=1;k<Variables[number-1].AxisCount;k++)
+						levelCount=levelCount*Variables[number-1].Axes[k].Count ;
 				}
-				start=Variables[number-1].Metrics[0].Origin ;
-				step=Variables[number-1].Metrics[0].Height;
-				count=Variables[number-1].Metrics[0].Codepoint ;
+				start=Variables[number-1].Axes[0].Origin ;
+				step=Variables[number-1].Axes[0].Increment;
+				count=Variables[number-1].Axes[0].Count ;
 				end=start+(count-1)*step;
 			}
 			return number;
@@ -295,17 +295,17 @@ namespace DataFile.Io    {
 			if (number!=0 & Entries[number-1].Revision==0 & Entries[number-1].Category==1)
 			{
 				int  levels=1;
-				if ( Variables[number-1].Kind >1)
+				if ( Variables[number-1].AxisCount >1)
 					{
-					for (int  k=1;k<Variables[number-1].Kind;k++)
-						levels*=Variables[number-1].Metrics[k].Codepoint ;
+					for (int  k=1;k<Variables[number-1].AxisCount;k++)
+						levels*=Variables[number-1].Axes[k].Count ;
 					}
-				int  stride=Variables[number-1].Metrics[0].Advance /Variables[number-1].ElementSize ;
+				int  stride=Variables[number-1].Axes[0].Stride /Variables[number-1].ElementSize ;
 				int  offset=(first-1)*levels*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.BlockSize;
                 BinaryReader reader = new BinaryReader(fileStream);
                 reader.BaseStream.Position=offset;
 				valueCount=levels*count;
-				switch(Variables[number-1].Weight )
+				switch(Variables[number-1].DataType )
 				{
 					case 1:for (int  i=0;i<valueCount;i++){ values[i]=reader.ReadByte ( ); }; break;
 					case 2:for (int  i=0;i<valueCount;i++){ values[i]=reader.ReadInt16 ( ); }; break;
@@ -332,12 +332,12 @@ namespace DataFile.Io    {
 			if (number!=0 & Entries[number-1].Revision==0 & Entries[number-1].Category==1)
 			{
 				int  levels=1;
-				if ( Variables[number-1].Kind >1)
+				if ( Variables[number-1].AxisCount >1)
 					{
-					for ( int  k=1;k<Variables[number-1].Kind ;k++)
-						levels*=Variables[number-1].Metrics[k].Codepoint ;
+					for ( int  k=1;k<Variables[number-1].AxisCount ;k++)
+						levels*=Variables[number-1].Axes[k].Count ;
 					}
-				int  stride=Variables[number-1].Metrics[0].Advance /Variables[number-1].ElementSize ;
+				int  stride=Variables[number-1].Axes[0].Stride /Variables[number-1].ElementSize ;
 				int  offset=(first-1)*levels*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.BlockSize;
                 BinaryReader reader = new BinaryReader(fileStream);
                 reader.BaseStream.Position=offset;
@@ -395,37 +395,37 @@ namespace DataFile.Io    {
   			Variables[number-1].Unit = (unit + Licensing.ModuleLoader.DecryptString(9970)).ToCharArray(0, 8);
 			Variables[number-1].NameChars= (name+Licensing.ModuleLoader.DecryptString(10008)).ToCharArray(0, 16);
 			Variables[number-1].CodeChars= (unit+Licensing.ModuleLoader.DecryptString(10044)).ToCharArray(0, 16);
-			Variables[number-1].Weight=(short)type;
+			Variables[number-1].DataType=(short)type;
 			Variables[number-1].ElementSize =(short)GetTypeSize(type);
 			Variables[number-1].Scale=-9999;
 			Variables[number-1].Spacing =9999;
 			Variables[number-1].Tier=0;
-			Variables[number-1].Kind = 1;
-			if (levels>1) Variables[number-1].Kind = 2;
-			Variables[number-1].Metrics[0]=new  Glyphs.GlyphMetrics();
-			Variables[number-1].Metrics[0].Name= Licensing.ModuleLoader.DecryptString(10082).ToCharArray(0, 8);
-			Variables[number-1].Metrics[0].Unit= Licensing.ModuleLoader.DecryptString(10124).ToCharArray(0, 8);
-			Variables[number-1].Metrics[0].Outline= Licensing.ModuleLoader.DecryptString(10166).ToCharArray(0, 16);
-			Variables[number-1].Metrics[0].Origin=start;
-			Variables[number-1].Metrics[0].Height=step;
-			Variables[number-1].Metrics[0].Codepoint=count;
-			Variables[number-1].Metrics[0].Baseline=count;
-			Variables[number-1].Metrics[0].Advance=GetTypeSize(type)*levels;
-			Variables[number-1].Metrics[0].Format=4;
-			Variables[number-1].Metrics[0].Flags=0;
+			Variables[number-1].AxisCount = 1;
+			if (levels>1) Variables[number-1].AxisCount = 2;
+			Variables[number-1].Axes[0]=new  Glyphs.GlyphMetrics();
+			Variables[number-1].Axes[0].Name= Licensing.ModuleLoader.DecryptString(10082).ToCharArray(0, 8);
+			Variables[number-1].Axes[0].Unit= Licensing.ModuleLoader.DecryptString(10124).ToCharArray(0, 8);
+			Variables[number-1].Axes[0].Outline= Licensing.ModuleLoader.DecryptString(10166).ToCharArray(0, 16);
+			Variables[number-1].Axes[0].Origin=start;
+			Variables[number-1].Axes[0].Increment=step;
+			Variables[number-1].Axes[0].Count=count;
+			Variables[number-1].Axes[0].Baseline=count;
+			Variables[number-1].Axes[0].Stride=GetTypeSize(type)*levels;
+			Variables[number-1].Axes[0].Format=4;
+			Variables[number-1].Axes[0].Flags=0;
 			if (levels>1)
 			{
-				Variables[number-1].Metrics[1]=new  Glyphs.GlyphMetrics();
-				Variables[number-1].Metrics[1].Name= (name + Licensing.ModuleLoader.DecryptString(10208)).ToCharArray(0, 8);
-				Variables[number-1].Metrics[1].Unit= Licensing.ModuleLoader.DecryptString(10240).ToCharArray(0, 8);
-				Variables[number-1].Metrics[1].Outline= Licensing.ModuleLoader.DecryptString(10280).ToCharArray(0, 16);
-				Variables[number-1].Metrics[1].Origin =0;
-				Variables[number-1].Metrics[1].Height =1;
-				Variables[number-1].Metrics[1].Codepoint=levels;
-				Variables[number-1].Metrics[1].Baseline =levels;
-				Variables[number-1].Metrics[1].Advance =GetTypeSize(type)*levels;
-				Variables[number-1].Metrics[1].Format =4;
-				Variables[number-1].Metrics[1].Flags =0;
+				Variables[number-1].Axes[1]=new  Glyphs.GlyphMetrics();
+				Variables[number-1].Axes[1].Name= (name + Licensing.ModuleLoader.DecryptString(10208)).ToCharArray(0, 8);
+				Variables[number-1].Axes[1].Unit= Licensing.ModuleLoader.DecryptString(10240).ToCharArray(0, 8);
+				Variables[number-1].Axes[1].Outline= Licensing.ModuleLoader.DecryptString(10280).ToCharArray(0, 16);
+				Variables[number-1].Axes[1].Origin =0;
+				Variables[number-1].Axes[1].Increment =1;
+				Variables[number-1].Axes[1].Count=levels;
+				Variables[number-1].Axes[1].Baseline =levels;
+				Variables[number-1].Axes[1].Stride =GetTypeSize(type)*levels;
+				Variables[number-1].Axes[1].Format =4;
+				Variables[number-1].Axes[1].Flags =0;
 			}
 			WriteEntry(number);
 			WriteVariable(number);
@@ -440,12 +440,12 @@ namespace DataFile.Io    {
 			if (number!=0 & Entries[number-1].Revision==0 & Entries[number-1].Category==1)
 			{
 				int  levels=1;
-				if ( Variables[number-1].Kind >1)
+				if ( Variables[number-1].AxisCount >1)
 					{
-					for (int  k=1;k<Variables[number-1].Kind;k++)
-						levels*=Variables[number-1].Metrics[k].Codepoint ;
+					for (int  k=1;k<Variables[number-1].AxisCount;k++)
+						levels*=Variables[number-1].Axes[k].Count ;
 					}
-				int  stride=Variables[number-1].Metrics[0].Advance /Variables[number-1].ElementSize ;
+				int  stride=Variables[number-1].Axes[0].Stride /Variables[number-1].ElementSize ;
 				int  offset=(record-1)*levels*Variables[number-1].ElementSize +Entries[number-1].DataOffset+Header.BlockSize;
                 BinaryWriter writer = new BinaryWriter(fileStream);
                 writer.BaseStream.Position = offset;
