@@ -121,7 +121,7 @@ namespace DataFile.Io    {
 			writer.Write(Header.FileLength);
 			writer.Write(Header.Version);
 			writer.BaseStream.Position= Math.Max(Header.FileLength,34);
-		writer.Write( (Int32)0);
+		writer.Write(0);
 			writer.Close();
 		}
 
@@ -152,8 +152,7 @@ namespace DataFile.Io    {
 			int  found = 0;
 			for (int i = 0; i < Header.EntryCount; i++)
 			{
-			    string title = Entries[i].Title.ToString();
-				if (title.Equals(name,StringComparison.OrdinalIgnoreCase) && Entries[i].Revision == 0)
+				if (Entries[i].Title.Equals(name,StringComparison.OrdinalIgnoreCase) && Entries[i].Revision == 0)
 					found = i +  1;
 			}
 			return found;
@@ -589,7 +588,7 @@ namespace DataFile.Io    {
                 caption = Licensing.ModuleLoader.DecryptString(10330);
 				header=Licensing.ModuleLoader.DecryptString(10394);
 					for ( int  i=0;i<names.Count  ;i++)
-					header=header + names[i].Replace(Licensing.ModuleLoader.DecryptString(10400), "").ToString()+Licensing.ModuleLoader.DecryptString(10406);
+					header=header + names[i].Replace(Licensing.ModuleLoader.DecryptString(10400), "")+Licensing.ModuleLoader.DecryptString(10406);
 				return true;
 			}
 			else {				
@@ -651,7 +650,7 @@ namespace DataFile.Io    {
                 caption = Licensing.ModuleLoader.DecryptString(10418);
 				header=Licensing.ModuleLoader.DecryptString(10482);
 					for ( int  i=0;i<names.Count ;i++)
-					header=header + names[i].Replace(Licensing.ModuleLoader.DecryptString(10488), "").ToString()+Licensing.ModuleLoader.DecryptString(10494);
+					header=header + names[i].Replace(Licensing.ModuleLoader.DecryptString(10488), "")+Licensing.ModuleLoader.DecryptString(10494);
 				return true;
 			}
 			else {
@@ -694,7 +693,7 @@ namespace DataFile.Io    {
                 caption = Licensing.ModuleLoader.DecryptString(10506);
 				header=Licensing.ModuleLoader.DecryptString(10566);
 					for ( int  i=0;i<names.Count  ;i++)
-					header=header + names[i].Replace(Licensing.ModuleLoader.DecryptString(10572), "").ToString()+Licensing.ModuleLoader.DecryptString(10578);
+					header=header + names[i].Replace(Licensing.ModuleLoader.DecryptString(10572), "")+Licensing.ModuleLoader.DecryptString(10578);
 				return true;
 			}
 			else {
@@ -755,7 +754,7 @@ namespace DataFile.Io    {
                 caption = Licensing.ModuleLoader.DecryptString(10584);
 				header=Licensing.ModuleLoader.DecryptString(10644);
 					for ( int  i=0;i<names.Count  ;i++)
-					header=header + names[i].Replace(Licensing.ModuleLoader.DecryptString(10650), "").ToString()+Licensing.ModuleLoader.DecryptString(10656);
+					header=header + names[i].Replace(Licensing.ModuleLoader.DecryptString(10650), "")+Licensing.ModuleLoader.DecryptString(10656);
 				return true;
 			}
 			else {
@@ -805,7 +804,7 @@ namespace DataFile.Io    {
                 caption = Licensing.ModuleLoader.DecryptString(10662);
 				header=Licensing.ModuleLoader.DecryptString(10722);
 					for ( int  i=0;i<names.Count  ;i++)
-					header=header + names[i].Replace(Licensing.ModuleLoader.DecryptString(10728), "").ToString()+Licensing.ModuleLoader.DecryptString(10734);
+					header=header + names[i].Replace(Licensing.ModuleLoader.DecryptString(10728), "")+Licensing.ModuleLoader.DecryptString(10734);
 				return true;
 			}
 			else {
