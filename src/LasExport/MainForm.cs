@@ -367,7 +367,7 @@ namespace LasExport
                         int lineCount = 0;
 					    // Depth advances by repeated float addition, so rounding can add up over
 					    // long ranges. The last depth may be one step short of toDepth.
-					    for (float z = fromDepth; z <= toDepth; z += (float)steps.Average())
+					    for (float z = fromDepth; z <= toDepth; z += steps.Average())
 					    {
                             // The label is refreshed only every 100 rows to keep the UI cost of
                             // long exports low.
@@ -551,7 +551,7 @@ namespace LasExport
 					writer.WriteLine(line);
 					
 					int lineCount = 0;
-					for (float z = fromDepth; z <= toDepth; z += (float)steps.Average())
+					for (float z = fromDepth; z <= toDepth; z += steps.Average())
 					{
 						if (lineCount % 100 == 0)
 						{
@@ -708,14 +708,14 @@ namespace LasExport
 					
 					// Comienzo del registro
 					WIS2ASCII.Las20IO las = new WIS2ASCII.Las20IO(outputPath, WIS2ASCII.OpenMode.Create);
-					// The well header takes start, stop, the common step and the null value -9999.
+					// The well header takes start, stop, the common step and the null value.
 					// These match the depths and NullValue used for the curve samples below.
 					las.SetWellInformation
 					(	Licensing.ModuleLoader.DecryptString(4876),
 						fromDepth,
 						toDepth,
 						steps.Average(),
-						-9999,
+						NullValue,
 						"",
 						"",
 						DateTime.Now,
@@ -734,7 +734,7 @@ namespace LasExport
 						
 				        // Each curve is resampled independently over the same depths, so all
 				        // curves get the same number of samples.
-				        for (float z = fromDepth; z <= toDepth; z += (float)steps.Average())
+				        for (float z = fromDepth; z <= toDepth; z += steps.Average())
 				        {
 							int index = (int)((z - starts[i]) / steps.Average());
 			
@@ -906,10 +906,7 @@ namespace LasExport
 			key = key.OpenSubKey( "wis2ascii\\shell\\open\\command" );
 			
 			path = key.GetValue("").ToString();
-			String command = path;
-			char[] chars = new char[1];
-			chars[0] = '"';
-			String[] parts = command.Split(chars);
+			String[] parts = path.Split('"');
 			path = parts[1];
     		return path;			
 		}
