@@ -39,20 +39,20 @@ namespace WIS2ASCII
             // flag is passed unchanged to every read.
             DataFile2 file = new DataFile2();
             file.OpenVerified(path, ModuleLoader.DecryptString(7382));
-            List<List<string>> _s_;
-            string s_T, s_Code;
+            List<List<string>> rows;
+            string caption, header;
             // Each read has its own try block, so one failing table shows a message and the
             // remaining tables still load. A null result adds nothing, leaving that table out of
             // the list.
             try
             {
-                file.ReadLabeledTable(ModuleLoader.DecryptString(7414), out _s_, out s_T, out s_Code, option);
-                if (_s_ != null)
+                file.ReadLabeledTable(ModuleLoader.DecryptString(7414), out rows, out caption, out header, option);
+                if (rows != null)
                 {
                     tableNames.Add(ModuleLoader.DecryptString(7436));
-                    tables.Add(ModuleLoader.DecryptString(7458), _s_);
-                    tableTitles.Add(s_T);
-                    tableHeaders.Add(s_Code);
+                    tables.Add(ModuleLoader.DecryptString(7458), rows);
+                    tableTitles.Add(caption);
+                    tableHeaders.Add(header);
                 }
             }
             catch (Exception ex)
@@ -61,13 +61,13 @@ namespace WIS2ASCII
             }
             try
             {
-                file.ReadSplitLabelTable(ModuleLoader.DecryptString(7528), out _s_, out s_T, out s_Code, option);
-                if (_s_ != null)
+                file.ReadSplitLabelTable(ModuleLoader.DecryptString(7528), out rows, out caption, out header, option);
+                if (rows != null)
                 {
                     tableNames.Add(ModuleLoader.DecryptString(7546));
-                    tables.Add(ModuleLoader.DecryptString(7564), _s_);
-                    tableTitles.Add(s_T);
-                    tableHeaders.Add(s_Code);
+                    tables.Add(ModuleLoader.DecryptString(7564), rows);
+                    tableTitles.Add(caption);
+                    tableHeaders.Add(header);
                 }
             }
             catch (Exception ex)
@@ -76,13 +76,13 @@ namespace WIS2ASCII
             }
             try
             {
-                file.ReadLabeledTable(ModuleLoader.DecryptString(7644), out _s_, out s_T, out s_Code, option);
-                if (_s_ != null)
+                file.ReadLabeledTable(ModuleLoader.DecryptString(7644), out rows, out caption, out header, option);
+                if (rows != null)
                 {
                     tableNames.Add(ModuleLoader.DecryptString(7668));
-                    tables.Add(ModuleLoader.DecryptString(7692), _s_);
-                    tableTitles.Add(s_T);
-                    tableHeaders.Add(s_Code);
+                    tables.Add(ModuleLoader.DecryptString(7692), rows);
+                    tableTitles.Add(caption);
+                    tableHeaders.Add(header);
                 }
             }
             catch (Exception ex)
@@ -91,13 +91,13 @@ namespace WIS2ASCII
             }
             try
             {
-                file.ReadSplitLabelTable(ModuleLoader.DecryptString(7766), out _s_, out s_T, out s_Code, option);
-                if (_s_ != null)
+                file.ReadSplitLabelTable(ModuleLoader.DecryptString(7766), out rows, out caption, out header, option);
+                if (rows != null)
                 {
                     tableNames.Add(ModuleLoader.DecryptString(7786));
-                    tables.Add(ModuleLoader.DecryptString(7806), _s_);
-                    tableTitles.Add(s_T);
-                    tableHeaders.Add(s_Code);
+                    tables.Add(ModuleLoader.DecryptString(7806), rows);
+                    tableTitles.Add(caption);
+                    tableHeaders.Add(header);
                 }
             }
             catch (Exception ex)
@@ -106,13 +106,13 @@ namespace WIS2ASCII
             }
             try
             {
-                file.ReadCoordinateTable(ModuleLoader.DecryptString(7876), out _s_, out s_T, out s_Code, option);
-                if (_s_ != null)
+                file.ReadCoordinateTable(ModuleLoader.DecryptString(7876), out rows, out caption, out header, option);
+                if (rows != null)
                 {
                     tableNames.Add(ModuleLoader.DecryptString(7894));
-                    tables.Add(ModuleLoader.DecryptString(7912), _s_);
-                    tableTitles.Add(s_T);
-                    tableHeaders.Add(s_Code);
+                    tables.Add(ModuleLoader.DecryptString(7912), rows);
+                    tableTitles.Add(caption);
+                    tableHeaders.Add(header);
                 }
             }
             catch (Exception ex)
@@ -121,13 +121,13 @@ namespace WIS2ASCII
             }
             try
             {
-                file.ReadValueTable(ModuleLoader.DecryptString(7974), out _s_, out s_T, out s_Code, option);
-                if (_s_ != null)
+                file.ReadValueTable(ModuleLoader.DecryptString(7974), out rows, out caption, out header, option);
+                if (rows != null)
                 {
                     tableNames.Add(ModuleLoader.DecryptString(7992));
-                    tables.Add(ModuleLoader.DecryptString(8010), _s_);
-                    tableTitles.Add(s_T);
-                    tableHeaders.Add(s_Code);
+                    tables.Add(ModuleLoader.DecryptString(8010), rows);
+                    tableTitles.Add(caption);
+                    tableHeaders.Add(header);
                 }
             }
             catch (Exception ex)
@@ -136,13 +136,13 @@ namespace WIS2ASCII
             }
             try
             {
-                file.ReadMatrixTable(ModuleLoader.DecryptString(8072), out _s_, out s_T, out s_Code, option);
-                if (_s_ != null)
+                file.ReadMatrixTable(ModuleLoader.DecryptString(8072), out rows, out caption, out header, option);
+                if (rows != null)
                 {
                     tableNames.Add(ModuleLoader.DecryptString(8094));
-                    tables.Add(ModuleLoader.DecryptString(8116), _s_);
-                    tableTitles.Add(s_T);
-                    tableHeaders.Add(s_Code);
+                    tables.Add(ModuleLoader.DecryptString(8116), rows);
+                    tableTitles.Add(caption);
+                    tableHeaders.Add(header);
                 }
             }
             catch (Exception ex)
@@ -162,31 +162,31 @@ namespace WIS2ASCII
             blobTexts.Clear();
             DataFile2 file = new DataFile2();
             file.OpenVerified(path, ModuleLoader.DecryptString(8186));
-            for (var ss = 0; ss < file.Entries.Count(); ss++)
+            for (var i = 0; i < file.Entries.Count(); i++)
             {
-                if (file.Entries[ss] != null)
+                if (file.Entries[i] != null)
                 {
                     // This changes the title on the in-memory entry. The cleaned title is what is
                     // tested, listed and used as the key below.
-                    file.Entries[ss].Title = file.Entries[ss].Title.Replace(ModuleLoader.DecryptString(8218), "");
-                    if (file.Entries[ss].Category == 3 && file.Entries[ss].Title.Trim() != "")
+                    file.Entries[i].Title = file.Entries[i].Title.Replace(ModuleLoader.DecryptString(8218), "");
+                    if (file.Entries[i].Category == 3 && file.Entries[i].Title.Trim() != "")
                     {
-                        if (!blobNames.Contains(file.Entries[ss].Title))
-                            blobNames.Add(file.Entries[ss].Title);
+                        if (!blobNames.Contains(file.Entries[i].Title))
+                            blobNames.Add(file.Entries[i].Title);
                     }
                 }
             }
-            for (var aa = 0; aa < blobNames.Count; aa++)
+            for (var i = 0; i < blobNames.Count; i++)
             {
-                byte[] z_z;
-                int i_z;
-                file.ReadBlobAttribute(blobNames[aa].Replace(ModuleLoader.DecryptString(8224), ""), out z_z, out i_z);
+                byte[] data;
+                int length;
+                file.ReadBlobAttribute(blobNames[i].Replace(ModuleLoader.DecryptString(8224), ""), out data, out length);
 
                 // Encoding.Default is the system ANSI code page, so the displayed text depends on
                 // the machine's regional settings. SaveTable writes with the same encoding.
-                StreamReader sr = new StreamReader(new MemoryStream(z_z), Encoding.Default);
-                string sResult = sr.ReadToEnd();
-                blobTexts.Add(blobNames[aa], sResult);
+                StreamReader sr = new StreamReader(new MemoryStream(data), Encoding.Default);
+                string text = sr.ReadToEnd();
+                blobTexts.Add(blobNames[i], text);
             }
             file.SaveAndClose();
 
@@ -270,19 +270,19 @@ namespace WIS2ASCII
                 // Each row's cells are filled by position, so a row needs no more cells than there
                 // are header columns.
                 string[] columns = tableHeaders[tableComboBox.SelectedIndex].Split(ModuleLoader.DecryptString(8230).ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                for (int s_i = 0; s_i < columns.Length; s_i++)
+                for (int i = 0; i < columns.Length; i++)
                 {
-                    tableGridView.Columns.Add(columns[s_i], columns[s_i]);
-                    tableGridView.Columns[s_i].SortMode = DataGridViewColumnSortMode.NotSortable;
+                    tableGridView.Columns.Add(columns[i], columns[i]);
+                    tableGridView.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
                 }
-                for (int o_i = 0; o_i < rows.Count; o_i++)
+                for (int i = 0; i < rows.Count; i++)
                 {
                     // Rows.Add appends at the end of a grid that starts empty, so the new row's
-                    // index equals o_i.
+                    // index equals i.
                     tableGridView.Rows.Add();
-                    for (int o_j = 0; o_j < rows[o_i].Count; o_j++)
+                    for (int j = 0; j < rows[i].Count; j++)
                     {
-                        tableGridView.Rows[o_i].Cells[o_j].Value = rows[o_i][o_j];
+                        tableGridView.Rows[i].Cells[j].Value = rows[i][j];
                     }
                 }
             }
@@ -326,11 +326,11 @@ namespace WIS2ASCII
                 StreamWriter sw = new StreamWriter(dialog.FileName, false, Encoding.Default);
                 sw.WriteLine(tableTitles[tableComboBox.SelectedIndex]);
                 sw.WriteLine(tableHeaders[tableComboBox.SelectedIndex]);
-                for (int s_i = 0; s_i < tables[tableComboBox.SelectedItem.ToString()].Count; s_i++)
+                for (int i = 0; i < tables[tableComboBox.SelectedItem.ToString()].Count; i++)
                 {
-                    for (int s_j = 0; s_j < tables[tableComboBox.SelectedItem.ToString()][s_i].Count; s_j++)
+                    for (int j = 0; j < tables[tableComboBox.SelectedItem.ToString()][i].Count; j++)
                     {
-                        sw.Write(tables[tableComboBox.SelectedItem.ToString()][s_i][s_j] + ModuleLoader.DecryptString(8342));
+                        sw.Write(tables[tableComboBox.SelectedItem.ToString()][i][j] + ModuleLoader.DecryptString(8342));
                     }
                     sw.Write(Environment.NewLine);
                 }
