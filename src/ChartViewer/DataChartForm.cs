@@ -40,13 +40,13 @@ namespace ChartViewer
 		private float startY;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DataChartForm(List<List<float>> data, string name, float startY, float deltaY, Label progressbar)
+		public DataChartForm(List<List<float>> data, string name, float startY, float deltaY, Label statusLabel)
 		{
 			components = null;
 			InitializeComponent();
 			this.data = data;
 			dataName = name;
-			statusLabel = progressbar;
+			this.statusLabel = statusLabel;
 			this.deltaY = deltaY;
 			this.startY = startY;
 			// Both checks guard the data[0] accesses in FillGrid.
@@ -217,7 +217,7 @@ namespace ChartViewer
 		/// so the grid must be filled first.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void DrawChart(Panel target, List<List<float>> _Data)
+		private void DrawChart(Panel target, List<List<float>> data)
 		{
 			Graphics graphics = target.CreateGraphics();
 			Pen pen = new Pen(Color.Blue, 1f);
@@ -239,12 +239,12 @@ namespace ChartViewer
 			// Plot area keeps 80 px on the left for labels and 20 px on the right and bottom, with
 			// 40 px on top.
 			bottomLeft.X = 80f;
-			bottomLeft.Y = (float)(target.Height - 20);
+			bottomLeft.Y = target.Height - 20;
 			topLeft.X = 80f;
 			topLeft.Y = 40f;
-			bottomRight.X = (float)(target.Width - 20);
-			bottomRight.Y = (float)(target.Height - 20);
-			topRight.X = (float)(target.Width - 20);
+			bottomRight.X = target.Width - 20;
+			bottomRight.Y = target.Height - 20;
+			topRight.X = target.Width - 20;
 			topRight.Y = 40f;
 			float[] minMax = ScalePointsToAxes(points, ref scaledPoints, bottomLeft, topLeft, bottomRight, topRight);
 			// The Y values run in reverse index order, which pairs the first step with the last X.
@@ -275,9 +275,8 @@ namespace ChartViewer
 		/// input.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private PointF[] ReverseY(PointF[] _Source)
+		private PointF[] ReverseY(PointF[] points)
 		{
-			PointF[] points = _Source;
 			int i;
 			for (i = 0; i < points.Count<PointF>() / 2; i++)
 			{
@@ -289,61 +288,61 @@ namespace ChartViewer
 		}
 
 		/// <summary>
-		/// Maps X into the span from pnt_min.X to _size.X and Y upward from pnt_min.Y to pnt_max.Y,
-		/// returning min X, max X, min Y, max Y.
+		/// Maps X into the span from bottomLeft.X to bottomRight.X and Y upward from bottomLeft.Y to
+		/// topLeft.Y, returning min X, max X, min Y, max Y.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public float[] ScalePointsToAxes(PointF[] _Source, ref PointF[] _Dest, PointF pnt_min, PointF pnt_max, PointF _size, PointF _zoom)
+		public float[] ScalePointsToAxes(PointF[] points, ref PointF[] scaledPoints, PointF bottomLeft, PointF topLeft, PointF bottomRight, PointF topRight)
 		{
 			float[] ranges = new float[4];
-			float[] xValues = new float[_Source.Length];
-			float[] xOffsets = new float[_Source.Length];
+			float[] xValues = new float[points.Length];
+			float[] xOffsets = new float[points.Length];
 			int i = 0;
 			while (i < xOffsets.Length)
 			{
-				xValues[i] = _Source[i].X;
+				xValues[i] = points[i].X;
 				i++;
 			}
 			// Example: X from 0 to 100 over a 200 px span gives a scale of 0.5, so X 50 lands 100
-			// px right of pnt_min.X.
-			float xScale = (xValues.Max() - xValues.Min()) / (_size.X - pnt_min.X);
+			// px right of bottomLeft.X.
+			float xScale = (xValues.Max() - xValues.Min()) / (bottomRight.X - bottomLeft.X);
 			ranges[0] = xValues.Min();
 			ranges[1] = xValues.Max();
 			i = 0;
 			while (i < xOffsets.Length)
 			{
 				// When all X values are equal the scale is zero, and the offsets become NaN.
-				xOffsets[i] = (_Source[i].X - xValues.Min()) / xScale;
+				xOffsets[i] = (points[i].X - xValues.Min()) / xScale;
 				i++;
 			}
 			i = 0;
 			while (i < xOffsets.Length)
 			{
-				_Dest[i].X = pnt_min.X + xOffsets[i];
+				scaledPoints[i].X = bottomLeft.X + xOffsets[i];
 				i++;
 			}
-			float[] yValues = new float[_Source.Length];
-			float[] yOffsets = new float[_Source.Length];
+			float[] yValues = new float[points.Length];
+			float[] yOffsets = new float[points.Length];
 			i = 0;
 			while (i < yOffsets.Length)
 			{
-				yValues[i] = _Source[i].Y;
+				yValues[i] = points[i].Y;
 				i++;
 			}
-			float yScale = (yValues.Max() - yValues.Min()) / (pnt_min.Y - pnt_max.Y);
+			float yScale = (yValues.Max() - yValues.Min()) / (bottomLeft.Y - topLeft.Y);
 			ranges[2] = yValues.Min();
 			ranges[3] = yValues.Max();
 			i = 0;
 			while (i < yOffsets.Length)
 			{
-				yOffsets[i] = (_Source[i].Y - yValues.Min()) / yScale;
+				yOffsets[i] = (points[i].Y - yValues.Min()) / yScale;
 				i++;
 			}
 			i = 0;
 			while (i < yOffsets.Length)
 			{
 				// Subtracting moves larger Y values up, since screen Y grows downward.
-				_Dest[i].Y = pnt_min.Y - yOffsets[i];
+				scaledPoints[i].Y = bottomLeft.Y - yOffsets[i];
 				i++;
 			}
 			return ranges;

@@ -14,16 +14,16 @@ namespace DataCharting
 	internal static class ChartLauncher
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void ShowChart(string stringOfVariableData, string cbFile, string description, int columnCount, float startY, int rowCount, float deltaY, Label statusLabel)
+		public static void ShowChart(string filePath, string name, string unit, int columnCount, float startY, int rowCount, float deltaY, Label statusLabel)
 		{
 			DataFile2 dataFile = new DataFile2();
-			dataFile.OpenVerified(stringOfVariableData, ModuleLoader.DecryptString(0));
+			dataFile.OpenVerified(filePath, ModuleLoader.DecryptString(0));
 			List<List<float>> rows = new List<List<float>>();
 			float[] values = new float[columnCount * rowCount];
 			int filled = 0;
 			// ReadSingles fills values with rows laid out one after another, columnCount floats
 			// per row.
-			dataFile.ReadSingles(cbFile, 1, rowCount, ref values, ref filled);
+			dataFile.ReadSingles(name, 1, rowCount, ref values, ref filled);
 			int i;
 			for (i = 0; i < rowCount; i++)
 			{
@@ -36,7 +36,7 @@ namespace DataCharting
 				}
 				rows.Add(row);
 			}
-			DataChartForm chartForm = new DataChartForm(rows, cbFile, startY, deltaY, statusLabel);
+			DataChartForm chartForm = new DataChartForm(rows, name, startY, deltaY, statusLabel);
 			chartForm.ShowDialog();
 			chartForm.Dispose();
 			// Runs only after the modal dialog closes, so the file stays open while the form is
