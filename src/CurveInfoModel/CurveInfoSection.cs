@@ -7,13 +7,13 @@ namespace CurveInfoModel
     /// </summary>
     class CurveInfoSection
     {
-        public string CurveHeader;
-        public Dictionary<string, string> CurveDescriptions;
+        public string ParameterHeader;
+        public Dictionary<string, string> ParameterDescriptions;
 
         public CurveInfoSection()
         {
-            CurveHeader = "~PARAMETER INFOMATION SECTION";
-            CurveDescriptions = new Dictionary<string, string>();
+            ParameterHeader = "~PARAMETER INFOMATION SECTION";
+            ParameterDescriptions = new Dictionary<string, string>();
 
         }
 

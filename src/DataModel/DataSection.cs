@@ -10,7 +10,7 @@ namespace DataModel
         public string DataHeader;
 
         /// <summary>
-        /// Entries must be in the same order as the curves in ParameterSection.Parameters.
+        /// Entries must be in the same order as the curves in ParameterSection.Curves.
         /// </summary>
         public Dictionary<string, List<float>> CurveData;
 

@@ -7,18 +7,18 @@ namespace ParameterModel
     /// </summary>
     class ParameterSection
     {
-        public string OtherInformation;
+        public string CurveHeader;
 
         /// <summary>
         /// Curve name mapped to unit, in the order the curves were added.
         /// </summary>
-        public Dictionary<string, string> Parameters;
+        public Dictionary<string, string> Curves;
 
         public ParameterSection()
         {
-            OtherInformation = "~CURVE INFOMATION SECTION";
+            CurveHeader = "~CURVE INFOMATION SECTION";
 
-            Parameters = new Dictionary<string, string>();
+            Curves = new Dictionary<string, string>();
         }
     }
 }

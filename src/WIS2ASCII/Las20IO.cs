@@ -90,7 +90,7 @@ namespace WIS2ASCII
             int WellInfoIndex = 0;
             int CurveInfoIndex = 0;
             int ParamInfoIndex = 0;
-            int OtheInfoIndex = 0;
+            int OtherInfoIndex = 0;
             
             int ASCIIInfoIndex = 0;
 
@@ -113,7 +113,7 @@ namespace WIS2ASCII
                 if (templine.Trim().Substring(0, 2).Equals("~W")) WellInfoIndex = p;
                 if (templine.Trim().Substring(0, 2).Equals("~C")) CurveInfoIndex = p;
                 if (templine.Trim().Substring(0, 2).Equals("~P")) ParamInfoIndex = p;
-                if (templine.Trim().Substring(0, 2).Equals("~O")) OtheInfoIndex = p;
+                if (templine.Trim().Substring(0, 2).Equals("~O")) OtherInfoIndex = p;
                 if (templine.Trim().Substring(0, 2).Equals("~A")) ASCIIInfoIndex = p;
 
                 p++;
@@ -125,8 +125,6 @@ namespace WIS2ASCII
             sr = new StreamReader(filename);
             // Skips the lines up to and including the ~C marker line.
             for (int i = 0; i < CurveInfoIndex + 1; i++) sr.ReadLine();
-
-            int curveindex = 0;
 
             while (!sr.EndOfStream)
             {
@@ -143,8 +141,6 @@ namespace WIS2ASCII
                 CurveDataDic.Add(temp[0].Trim(), new List<float>());
                 if (temp.Length == 2) { CurveUnit.Add(temp[1].Trim()); }
                 else { CurveUnit.Add("unknown"); }
-
-                curveindex++;
             }
             sr.Close();
 
@@ -215,7 +211,7 @@ namespace WIS2ASCII
         {
             if (curveUnit == null || curveUnit.Trim() == "") curveUnit = "Unknown";
 
-            CurveInfo.Parameters.Add(StandCurveName,curveUnit);
+            CurveInfo.Curves.Add(StandCurveName,curveUnit);
             Log_ASCII.CurveData.Add(StandCurveName, curvedata);
         }
 
@@ -236,7 +232,7 @@ namespace WIS2ASCII
                 curveUnit = "Unknown";
             }
 
-            CurveInfo.Parameters.Add(StandCurveName, curveUnit);
+            CurveInfo.Curves.Add(StandCurveName, curveUnit);
             Log_ASCII.CurveData.Add(StandCurveName, curve);
         }
 
@@ -275,13 +271,13 @@ namespace WIS2ASCII
             sw.WriteLine(("WELL.").PadRight(15, ' ') + WellInfo.WellName.PadRight(15, ' ') + (": Well"));
             sw.WriteLine(("FAIL.").PadRight(15, ' ') + WellInfo.DepthTheStandard.ToString().PadRight(15, ' ') + (": Unavaliable"));
 
-            sw.WriteLine(CurveInfo.OtherInformation);
+            sw.WriteLine(CurveInfo.CurveHeader);
 
             sw.WriteLine(("DEPT.").PadRight(31, ' ') + (": Normalized Log Depth. Standard Depth"));
-            for (int i = 0; i < CurveInfo.Parameters.Count; i++)
+            for (int i = 0; i < CurveInfo.Curves.Count; i++)
             {
-                sw.WriteLine(CurveInfo.Parameters.ElementAt(i).Key.PadRight(15, ' ') + "." + CurveInfo.Parameters.ElementAt(i).Value.PadRight(15, ' ')
-                + ": " + "Standard Curve. " + CurveInfo.Parameters.ElementAt(i).Key);
+                sw.WriteLine(CurveInfo.Curves.ElementAt(i).Key.PadRight(15, ' ') + "." + CurveInfo.Curves.ElementAt(i).Value.PadRight(15, ' ')
+                + ": " + "Standard Curve. " + CurveInfo.Curves.ElementAt(i).Key);
             }
 
 
