@@ -173,12 +173,10 @@ namespace ChartViewer
 				while (j < Math.Min(data.Count, 10000))
 				{
 					dataGrid.Rows[rowIndex].HeaderCell.Value = (j + 1).ToString();
-					int cellColumn = 0;
 					dataGrid.Rows[rowIndex].Cells[0].Value = startY + j * deltaY;
 					for (i = 0; i < Math.Min(data[0].Count, 500); i++)
 					{
-						dataGrid.Rows[rowIndex].Cells[cellColumn + 1].Value = data[j][i];
-						cellColumn++;
+						dataGrid.Rows[rowIndex].Cells[i + 1].Value = data[j][i];
 					}
 					rowIndex++;
 					if (rowIndex > MaxRows)
